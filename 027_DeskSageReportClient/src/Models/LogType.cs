@@ -1,0 +1,25 @@
+namespace Desk.SageReportClient.Models
+{
+    /// <summary>
+    /// Represents the enumarable for the logger type besides the file to write the log into
+    /// </summary>
+    public enum LogType
+    {
+		/// <summary>
+		/// The debug
+		/// </summary>
+		DEBUG,
+        /// <summary>
+        /// The information
+        /// </summary>
+        INFO,
+        /// <summary>
+        /// The warn
+        /// </summary>
+        WARN,
+        /// <summary>
+        /// The error
+        /// </summary>
+        ERROR
+    }
+}
