@@ -144,7 +144,7 @@ namespace Desk.Sage.AppServer.Communication
 
             public RestSharp.DataFormat DataFormat
             {
-                get { return DataFormat.Json; }
+                get { return RestSharp.DataFormat.Json; }
             }
 
             #endregion

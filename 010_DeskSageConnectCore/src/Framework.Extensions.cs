@@ -1,7 +1,7 @@
 using Desk.Essentials;
 using Desk.Essentials.Models;
 using Desk.SageConnect.Core.Contracts;
-using Soft.Json;
+using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Data;

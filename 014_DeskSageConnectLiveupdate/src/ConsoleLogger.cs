@@ -15,9 +15,9 @@ namespace Desk.SageConnect.Liveupdate
             // The folder is resolved from the assembly location, not the working directory, so
             // logs land beside the executable wherever it is started from.
             string localdirectory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-            if (!Directory.Exists(Path.Combine(localdirectory, "log")))
+            if (!Directory.Exists(Path.Combine(localdirectory, "Log")))
             {
-                Directory.CreateDirectory(Path.Combine(localdirectory, "log"));
+                Directory.CreateDirectory(Path.Combine(localdirectory, "Log"));
             }
             _logfile = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "Log", "liveupdate.log");
         }

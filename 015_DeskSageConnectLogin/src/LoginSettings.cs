@@ -5,7 +5,7 @@ using Desk.Essentials;
 using Desk.SageConnect.Core;
 using Desk.SageConnect.Login.contracts;
 
-using Soft.Json;
+using Newtonsoft.Json;
 
 namespace Desk.SageConnect.Login {
     public class LoginSettings : Login.contracts.ILoginSettings {

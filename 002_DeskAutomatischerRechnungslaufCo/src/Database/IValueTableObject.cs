@@ -1,4 +1,4 @@
-using Soft.Json;
+using Newtonsoft.Json;
 
 namespace Desk.AutomatischerRechnungslauf.Core.Database
 {

@@ -1,6 +1,6 @@
 using Desk.AutomatischerRechnungslauf.Core.Files;
 using Desk.Essentials;
-using Soft.Json;
+using Newtonsoft.Json;
 using System;
 
 namespace Desk.AutomatischerRechnungslauf.Core.Settings

@@ -1,5 +1,5 @@
 using Desk.SageConnect.Core.Contracts;
-using Soft.Json;
+using Newtonsoft.Json;
 using System;
 using System.Linq;
 

@@ -1,7 +1,7 @@
 using Desk.Essentials;
 using Desk.Sage.AppServer.Contracts;
 using Desk.SageConnect.Core.Contracts;
-using Soft.Json;
+using Newtonsoft.Json;
 using System;
 using System.Linq;
 using System.Text.RegularExpressions;

@@ -1,5 +1,5 @@
 using Desk.Essentials;
-using Soft.Json;
+using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,7 +1,7 @@
 using Desk.SageConnect.Core.Contracts;
 using Desk.SageConnect.Core.Models;
 using Desk.SageConnect.Metadata.Core.Contracts;
-using Soft.Json;
+using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,5 +1,5 @@
 using Desk.SageConnect.Metadata.Core.Models;
-using Soft.Json;
+using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Data;
