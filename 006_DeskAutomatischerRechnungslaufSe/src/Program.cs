@@ -84,7 +84,7 @@ namespace Desk.AutomatischerRechnungslauf.Service
             // shown in a console.
             if (!LicenseProvider.IsLicensed(out message))
             {
-                if (Environment.UserInteractive)
+                if (!Environment.GetCommandLineArgs()[0].EndsWith("mono-service.exe", StringComparison.OrdinalIgnoreCase))
                 {
                     Console.WriteLine(message);
                 }
@@ -100,7 +100,7 @@ namespace Desk.AutomatischerRechnungslauf.Service
                 Context.Log.Warning("MessageQueue not available");
             }
 
-            if (Environment.UserInteractive)
+            if (!Environment.GetCommandLineArgs()[0].EndsWith("mono-service.exe", StringComparison.OrdinalIgnoreCase))
             {
                 Console.Title = "Desk.AutomatischerRechnungslauf.Console";
                 // All arguments are joined and lowered, e.g. "--Run 5" becomes "--run 5", which

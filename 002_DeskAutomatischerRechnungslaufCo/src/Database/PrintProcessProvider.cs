@@ -31,7 +31,7 @@ namespace Desk.AutomatischerRechnungslauf.Core.Database
       // This lists all users, with no mandant filter.
       var query = "SELECT UserName FROM USysSecurityUser";
 
-      return _sageConnector.GetSimpleList<string?>(query, parameters: null);
+      return _sageConnector.GetSimpleList<string?>(query, @params: null);
     }
 
     /// <summary>

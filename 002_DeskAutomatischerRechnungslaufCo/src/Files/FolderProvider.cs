@@ -18,12 +18,13 @@ namespace Desk.AutomatischerRechnungslauf.Core.Files
         }
 
         /// <summary>
-        /// Relative to the entry assembly, so a host process with no entry assembly would fail
-        /// here.
+        /// Relative to the entry assembly; a host process with no entry assembly (a test host) uses
+        /// the base folder of its application domain.
         /// </summary>
         public static string GetBaseFolder()
         {
-            return Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
+            var entryAssembly = Assembly.GetEntryAssembly();
+            return entryAssembly == null ? AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar) : Path.GetDirectoryName(entryAssembly.Location);
         }
 
         public static string GetLogFolder()

@@ -5,7 +5,7 @@ using System;
 namespace Desk.AutomatischerRechnungslauf.Core.Logging
 {
     /// <summary>
-    /// One log entry sent through the message queue, serialized as XML by ToString.
+    /// One log entry sent through the message queue, serialized as JSON by ToString, as MessagingLogReader reads it.
     /// </summary>
     public class MessagingLogMessage
     {
@@ -49,7 +49,7 @@ namespace Desk.AutomatischerRechnungslauf.Core.Logging
 
         public override string ToString()
         {
-            return this.SerializeXML();
+            return this.SerializeJson();
         }
     }
 }

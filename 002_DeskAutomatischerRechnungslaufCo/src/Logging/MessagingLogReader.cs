@@ -76,7 +76,7 @@ namespace Desk.AutomatischerRechnungslauf.Core.Logging
                                         // failure here, including a null result, makes the catch
                                         // below print the raw body in yellow with the current
                                         // time.
-                                        MessagingLogMessage logMessage = x.Deserialize<MessagingLogMessage>(SerializationFormat.JSON);
+                                        MessagingLogMessage logMessage = x.Deserialize<MessagingLogMessage>(SerializationFormat.Json);
 
                                         if (logMessage.SpecialCommand == MessagingLogSpecialCommand.CLEAR)
                                         {

@@ -31,22 +31,35 @@ namespace Desk.AutomatischerRechnungslauf.Core.Service
 
         private List<DatabaseJob> _jobs { get; set; }
 
-        private List<DatabaseJob> _jobsToday { get; set; }
+        internal List<DatabaseJob> _jobsToday { get; set; }
 
         private int Minuten { get; set; }
 
         private Dictionary<string, string> Tage { get; set; } = new Dictionary<string, string>();
 
+        /// <summary>
+        /// Current time for the schedule rules.
+        /// </summary>
+        internal static Func<DateTime> Clock { get; set; } = () => DateTime.Now;
+
         public ServiceScheduler(ILog log, ISageConnector sageConnector)
+            : this(log, sageConnector, ServiceContext.Get().SageReportClient, ServiceContext.Get().MailSender, ServiceContext.Get().Printer, ServiceContext.Get().ServiceSettings.Settings)
+        {
+        }
+
+        /// <summary>
+        /// Takes the plug-ins and settings directly instead of from the ServiceContext.
+        /// </summary>
+        internal ServiceScheduler(ILog log, ISageConnector sageConnector, SageReportClient.SageReportClient sageReportClient, IMail mailSender, IPrint printer, ServiceSettings serviceSettings)
         {
             _log = log ?? throw new ArgumentNullException(nameof(log));
             _sageConnector = sageConnector ?? throw new ArgumentNullException(nameof(sageConnector));
 
-            _sageReportClient = ServiceContext.Get().SageReportClient;
+            _sageReportClient = sageReportClient;
             _printProcessProvider = new PrintProcessProvider(_sageConnector);
-            _mailSender = ServiceContext.Get().MailSender;
-            _printer = ServiceContext.Get().Printer;
-            _serviceSettings = ServiceContext.Get().ServiceSettings.Settings;
+            _mailSender = mailSender;
+            _printer = printer;
+            _serviceSettings = serviceSettings;
 
             _jobs = new List<DatabaseJob>();
             _jobsToday = new List<DatabaseJob>();
@@ -117,9 +130,9 @@ namespace Desk.AutomatischerRechnungslauf.Core.Service
             }
         }
 
-        private void StartTimedTasks()
+        internal void StartTimedTasks()
         {
-            int num = DateTime.Now.Hour * 60 + DateTime.Now.Minute;
+            int num = Clock().Hour * 60 + Clock().Minute;
             // Each minute is processed at most once, however often RunOnce is called within it.
             // Without this, a fixed-time job could start several times in the same minute.
             if (Minuten == num)
@@ -183,12 +196,6 @@ namespace Desk.AutomatischerRechnungslauf.Core.Service
 
         public void GetJobs()
         {
-            // The calendar flags are worked out once before the loop rather than per row.
-            bool todayIsLastDayInMonth = _TodayIsLastDayInMonth;
-            bool todayIsLastWorkDayInMonth = _TodayIsLastWorkDayInMonth;
-            bool todayIsPreLastDayInMonth = _TodayIsPreLastDayInMonth;
-            bool todayIsPreLastWorkDayInMonth = _TodayIsPreLastWorkDayInMonth;
-            bool todayIs2Week = _TodayIs2Week;
             _jobs.Clear();
             _jobsToday.Clear();
             try
@@ -198,6 +205,27 @@ namespace Desk.AutomatischerRechnungslauf.Core.Service
 
                 var param = new Dictionary<string, object>();
                 using (var table = _sageConnector.GetQueryData(query, param))
+                {
+                    LoadJobs(table);
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        /// <summary>
+        /// Fills the jobs and today's jobs from the rows of the tasks table.
+        /// </summary>
+        internal void LoadJobs(DataTable table)
+        {
+            // The calendar flags are worked out once before the loop rather than per row.
+            bool todayIsLastDayInMonth = _TodayIsLastDayInMonth;
+            bool todayIsLastWorkDayInMonth = _TodayIsLastWorkDayInMonth;
+            bool todayIsPreLastDayInMonth = _TodayIsPreLastDayInMonth;
+            bool todayIsPreLastWorkDayInMonth = _TodayIsPreLastWorkDayInMonth;
+            bool todayIs2Week = _TodayIs2Week;
+            {
                 {
                     if (table == null)
                     {
@@ -227,7 +255,7 @@ namespace Desk.AutomatischerRechnungslauf.Core.Service
                             if (!string.IsNullOrWhiteSpace(entity.TageString) && entity.TageString.Split(';').Any(a => a.StartsWith("200")))
                             {
                                 //alle 2 Wochen Montag, Dienstag ...
-                                int dayOfWeek = (int)DateTime.Now.DayOfWeek;
+                                int dayOfWeek = (int)Clock().DayOfWeek;
                                 // DayOfWeek counts Sunday as 0, so Sunday becomes 7 to keep the
                                 // codes Monday-based.
                                 if (dayOfWeek == 0)
@@ -249,7 +277,7 @@ namespace Desk.AutomatischerRechnungslauf.Core.Service
                             else if (!string.IsNullOrWhiteSpace(entity.TageString) && entity.TageString.Split(';').Any(a => a.StartsWith("100")))
                             {
                                 //letzte tag im Monat, ...
-                                int currentDay = DateTime.Now.Day;
+                                int currentDay = Clock().Day;
                                 // Codes 10001–10031 name a day of the month. The 15th, for
                                 // example, is "10015". 10032–10035 are the month-end rules checked
                                 // above, which take precedence.
@@ -274,9 +302,9 @@ namespace Desk.AutomatischerRechnungslauf.Core.Service
                                 var monatTag = entity.TageString.Split('.');
                                 // The parts are compared with unpadded numbers, so "400.3.7"
                                 // matches the 7th of March, while "400.03.07" never matches.
-                                if (monatTag[1] == DateTime.Now.Month.ToString())
+                                if (monatTag[1] == Clock().Month.ToString())
                                 {
-                                    if (monatTag[2] == DateTime.Now.Day.ToString())
+                                    if (monatTag[2] == Clock().Day.ToString())
                                         _jobsToday.Add(entity);
                                 }
                             }
@@ -301,31 +329,31 @@ namespace Desk.AutomatischerRechnungslauf.Core.Service
                                         }
                                     }
                                     while (text.Length < 7);
-                                    if (text[0] == '1' && DateTime.Now.DayOfWeek == DayOfWeek.Monday)
+                                    if (text[0] == '1' && Clock().DayOfWeek == DayOfWeek.Monday)
                                     {
                                         _jobsToday.Add(entity);
                                     }
-                                    else if (text[1] == '1' && DateTime.Now.DayOfWeek == DayOfWeek.Tuesday)
+                                    else if (text[1] == '1' && Clock().DayOfWeek == DayOfWeek.Tuesday)
                                     {
                                         _jobsToday.Add(entity);
                                     }
-                                    else if (text[2] == '1' && DateTime.Now.DayOfWeek == DayOfWeek.Wednesday)
+                                    else if (text[2] == '1' && Clock().DayOfWeek == DayOfWeek.Wednesday)
                                     {
                                         _jobsToday.Add(entity);
                                     }
-                                    else if (text[3] == '1' && DateTime.Now.DayOfWeek == DayOfWeek.Thursday)
+                                    else if (text[3] == '1' && Clock().DayOfWeek == DayOfWeek.Thursday)
                                     {
                                         _jobsToday.Add(entity);
                                     }
-                                    else if (text[4] == '1' && DateTime.Now.DayOfWeek == DayOfWeek.Friday)
+                                    else if (text[4] == '1' && Clock().DayOfWeek == DayOfWeek.Friday)
                                     {
                                         _jobsToday.Add(entity);
                                     }
-                                    else if (text[5] == '1' && DateTime.Now.DayOfWeek == DayOfWeek.Saturday)
+                                    else if (text[5] == '1' && Clock().DayOfWeek == DayOfWeek.Saturday)
                                     {
                                         _jobsToday.Add(entity);
                                     }
-                                    else if (text[6] == '1' && DateTime.Now.DayOfWeek == DayOfWeek.Sunday)
+                                    else if (text[6] == '1' && Clock().DayOfWeek == DayOfWeek.Sunday)
                                     {
                                         _jobsToday.Add(entity);
                                     }
@@ -337,9 +365,6 @@ namespace Desk.AutomatischerRechnungslauf.Core.Service
                         }
                     }
                 }
-            }
-            catch
-            {
             }
         }
 
@@ -391,7 +416,7 @@ namespace Desk.AutomatischerRechnungslauf.Core.Service
 
         private int GetIso8601WeekOfCurrentYear()
         {
-            DateTime d = DateTime.Now;
+            DateTime d = Clock();
             DayOfWeek dayOfWeek = CultureInfo.InvariantCulture.Calendar.GetDayOfWeek(d);
             // Moving Monday to Wednesday forward to the Thursday of the same week makes
             // GetWeekOfYear with FirstFourDayWeek return the ISO 8601 week number around the turn
@@ -406,7 +431,7 @@ namespace Desk.AutomatischerRechnungslauf.Core.Service
 
         private DateTime GetLastBusinessDayOfCurrentMonth()
         {
-            DateTime lastBusinessDay = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month));
+            DateTime lastBusinessDay = new DateTime(Clock().Year, Clock().Month, DateTime.DaysInMonth(Clock().Year, Clock().Month));
             // Only weekends are skipped. A Sunday goes back two days and a Saturday one, both to
             // Friday.
             if (lastBusinessDay.DayOfWeek == DayOfWeek.Sunday)
@@ -429,16 +454,16 @@ namespace Desk.AutomatischerRechnungslauf.Core.Service
             return lastBusinessDay.DayOfWeek == DayOfWeek.Monday ? lastBusinessDay.AddDays(-3) : lastBusinessDay.AddDays(-1);
         }
 
-        private bool _TodayIsLastDayInMonth => DateTime.Now.Day == DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month);
-        private bool _TodayIsLastWorkDayInMonth => DateTime.Now.Date == GetLastBusinessDayOfCurrentMonth().Date;
+        private bool _TodayIsLastDayInMonth => Clock().Day == DateTime.DaysInMonth(Clock().Year, Clock().Month);
+        private bool _TodayIsLastWorkDayInMonth => Clock().Date == GetLastBusinessDayOfCurrentMonth().Date;
 
         /// <summary>
         /// This is true on the day before the last calendar day, for example the 29th in a 30-day
         /// month.
         /// </summary>
-        private bool _TodayIsPreLastDayInMonth => DateTime.Now.Day == DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month) - 1;
+        private bool _TodayIsPreLastDayInMonth => Clock().Day == DateTime.DaysInMonth(Clock().Year, Clock().Month) - 1;
 
-        private bool _TodayIsPreLastWorkDayInMonth => DateTime.Now.Date == GetPreLastBusinessDayOfCurrentMonth().Date;
+        private bool _TodayIsPreLastWorkDayInMonth => Clock().Date == GetPreLastBusinessDayOfCurrentMonth().Date;
 
         /// <summary>
         /// Even ISO weeks select the 20001–20007 codes, and odd weeks select 20008–20014.

@@ -6,7 +6,7 @@ using System;
 
 namespace Desk.AutomatischerRechnungslauf.Core.Mail.Models
 {
-    internal class DeskMailSystemSettings : Settings, ISettingsProvider
+    internal class DeskMailSystemSettings : Desk.MailSystem.Core.Settings, ISettingsProvider
     {
         public DeskMailSystemSettings(MailSettings mailSettings)
         {
@@ -34,7 +34,7 @@ namespace Desk.AutomatischerRechnungslauf.Core.Mail.Models
                     SMTPActive = true;
                     break;
 
-                case MailSettings.MailType.Graph:
+                case MailSettings.MailType.GRAPH:
                     Type = MailType.Graph;
                     GraphUserName = mailSettings.GraphUser;
                     GraphClientId = mailSettings.GraphClientId;

@@ -96,8 +96,8 @@ namespace Desk.Buchungsimport.Properties {
         [global::System.Configuration.DefaultSettingValueAttribute("IF NOT EXISTS(SELECT sysobjects.type, sysobjects.name, syscolumns.name\r\n                " +
             "FROM sysobjects INNER JOIN syscolumns ON sysobjects.id = syscolumns.id\r\n         " +
             "       WHERE(sysobjects.type = \'U\') AND(sysobjects.name = N\'BRAVOVELBuchungsautomat\')\r\n    " +
-            "                              )\r\n\r\n                BEGIN\r\nCREATE TABLE [dbo].[D" +
-            "DGBuchungsautomat](\r\n\t[ID] [int] IDENTITY(1,1) NOT NULL,\r\n\t[Mandant] [smallint] NOT " +
+            "                              )\r\n\r\n                BEGIN\r\nCREATE TABLE [dbo].[BRAVOVEL" +
+            "Buchungsautomat](\r\n\t[ID] [int] IDENTITY(1,1) NOT NULL,\r\n\t[Mandant] [smallint] NOT " +
             "NULL,\r\n\t[Sitzung] [int] NULL,\r\n\t[TransactionID] [varchar](50) NULL,\r\n\t[Periode] [" +
             "int] NULL,\r\n\t[KtoSoll] [varchar](20) NULL,\r\n\t[KtoSollTyp] [smallint] NULL,\r\n\t[KtoH" +
             "aben] [varchar](20) NULL,\r\n\t[KtoHabenTyp] [smallint] NULL,\r\n\t[Belegdatum] [date] NUL" +

@@ -119,10 +119,9 @@ namespace Desk.Buchungsimport.UI
                             // Settings are reread on every open from the row keyed by plugin name
                             // and Mandant. The name goes through SqlStrings.ToSqlString, while the
                             // Mandant id is formatted in directly.
-                            var settingsraw = OL.Manager.Mandant.MainDevice.ConnectionAdoNet.Lookup.
+                            var settingsraw = ConversionHelper.ToString(OL.Manager.Mandant.MainDevice.ConnectionAdoNet.Lookup.
                                 GetValue("Settings", "BRAVOVELBuchungsautomatPlugInSettings", string.Format
-                                ("PlugIn = {0} AND Mandant = {1}", SqlStrings.ToSqlString(plugin.Name), OL.Manager.Mandant.Id)).
-                                ToString();
+                                ("PlugIn = {0} AND Mandant = {1}", SqlStrings.ToSqlString(plugin.Name), OL.Manager.Mandant.Id)));
 
                             // A missing or empty value leaves plugin.Settings as it was. Otherwise
                             // the JSON is deserialised into the plugin's runtime SettingsType.
@@ -140,9 +139,9 @@ namespace Desk.Buchungsimport.UI
                                 ("PlugIn = {0} AND Mandant = {1}", SqlStrings.ToSqlString(plugin.Name), OL.Manager.Mandant.Id))); ;
                             plugin.TransactionIDFieldName = transactionIDFieldName;
 
-                            Childs.ZahlungsartSettingsView zahlungsartSettingsView = new Childs.ZahlungsartSettingsView(plugin);
-                            zahlungsartSettingsView.MdiParent = this;
-                            zahlungsartSettingsView.Show();
+                            Childs.BuchungsimportView buchungsimportView = new Childs.BuchungsimportView(plugin.ParseImportFile, plugin.Name);
+                            buchungsimportView.MdiParent = this;
+                            buchungsimportView.Show();
                         }
                     };
                     deskplugin.Elements.Add(ergebnisAnzeigen);

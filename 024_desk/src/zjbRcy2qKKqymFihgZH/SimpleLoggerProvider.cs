@@ -5,7 +5,7 @@ using Desk.Essentials.Logging;
 
 namespace zjbRcy2qKKqymFihgZH
 {
-    internal class SimpleLoggerProvider : ILogger
+    internal class SimpleLoggerProvider : desk.LicensingSystem.Core.Contracts.ILogger
     {
         private readonly string _name;
         private readonly SimpleLogger? _logger;

@@ -1,5 +1,6 @@
 using desk.LicensingSystem.Core.Contracts;
 using Grapevine.Interfaces.Shared;
+using LogLevel = Grapevine.Interfaces.Shared.LogLevel;
 using LicensingHost;
 using System;
 

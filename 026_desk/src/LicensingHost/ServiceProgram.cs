@@ -41,7 +41,7 @@ namespace LicensingHost
 
         static void Main(string[] args)
         {
-            if (Environment.UserInteractive)
+            if (Environment.UserInteractive || !Environment.GetCommandLineArgs()[0].EndsWith("mono-service.exe", StringComparison.OrdinalIgnoreCase))
             {
                 Context = new ApplicationContext(new List<ILogger> { new ConsoleLogger() { Name = "SERVICE-CONSOLE" } });
 

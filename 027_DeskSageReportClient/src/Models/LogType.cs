@@ -8,18 +8,18 @@ namespace Desk.SageReportClient.Models
 		/// <summary>
 		/// The debug
 		/// </summary>
-		DEBUG,
+		Debug,
         /// <summary>
         /// The information
         /// </summary>
-        INFO,
+        Info,
         /// <summary>
         /// The warn
         /// </summary>
-        WARN,
+        Warning,
         /// <summary>
         /// The error
         /// </summary>
-        ERROR
+        Error
     }
 }

@@ -113,7 +113,7 @@ namespace Desk.Buchungsimport.UI.Childs
         {
             try
             {
-                if (string.IsNullOrEmpty(btnImport.Text)) return;
+                if (string.IsNullOrEmpty(btnOpenFile.Text)) return;
 
                 UITools.ShowWaitForm("Bitte warten", "Datei wird verarbeitet...");
                 IPlugIn.ParseImportFileResult result;

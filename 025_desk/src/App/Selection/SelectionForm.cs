@@ -6,6 +6,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraLayout;
 using Localization;
+using desk.LicensingSystem.Manager.Models;
 using Iya12w5cfFWiIDM8tZ0;
 using System.Collections.Generic;
 using System.ComponentModel;

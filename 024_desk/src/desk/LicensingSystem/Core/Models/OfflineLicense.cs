@@ -36,6 +36,8 @@ namespace desk.LicensingSystem.Core.Models
 
         public string LicenseSegment15 { get; set; }
 
+        public string F1840JJOJ109340ß9812 { get; set; }
+
         /// <summary>
         /// Decrypts the file in place, reads it as JSON, and encrypts it again in the finally
         /// block. The file is re-encrypted whether or not the read succeeds.

@@ -59,10 +59,10 @@ public class ServiceConfiguration : IServiceConfiguration
 		Customer = "",
 		CustomerId = "",
 		LocalPort = 4025,
-		LocalHost = "UNREADABLE_STRING_3",
+		LocalHost = "+",
 		System = "",
 		SystemName = "",
-		LicensingURL = "UNREADABLE_STRING_4"
+		LicensingURL = "http://localhost:4024/Licensing.asmx"
 	};
 
 	public bool IsFilled

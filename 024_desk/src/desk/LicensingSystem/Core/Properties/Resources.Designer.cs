@@ -196,5 +196,59 @@ namespace desk.LicensingSystem.Core.Properties {
                 return ResourceManager.GetString("Value23", resourceCulture);
             }
         }
+        
+        internal static string MainKeyPath {
+            get {
+                return ResourceManager.GetString("MainKeyPath", resourceCulture);
+            }
+        }
+        
+        internal static string MainKeyPathForRead {
+            get {
+                return ResourceManager.GetString("MainKeyPathForRead", resourceCulture);
+            }
+        }
+        
+        internal static string Value24 {
+            get {
+                return ResourceManager.GetString("Value24", resourceCulture);
+            }
+        }
+        
+        internal static string Value25 {
+            get {
+                return ResourceManager.GetString("Value25", resourceCulture);
+            }
+        }
+        
+        internal static string Value26 {
+            get {
+                return ResourceManager.GetString("Value26", resourceCulture);
+            }
+        }
+        
+        internal static string Value27 {
+            get {
+                return ResourceManager.GetString("Value27", resourceCulture);
+            }
+        }
+        
+        internal static string Value28 {
+            get {
+                return ResourceManager.GetString("Value28", resourceCulture);
+            }
+        }
+        
+        internal static string Value29 {
+            get {
+                return ResourceManager.GetString("Value29", resourceCulture);
+            }
+        }
+        
+        internal static string Value30 {
+            get {
+                return ResourceManager.GetString("Value30", resourceCulture);
+            }
+        }
     }
 }

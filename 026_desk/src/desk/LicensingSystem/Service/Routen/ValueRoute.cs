@@ -110,7 +110,7 @@ namespace desk.LicensingSystem.Service.Routen
 
                 Log.Debug("PUT => " + USERNAME + "/" + USERKEY + "/" + PRODUCTNAME + "/" + VALUE);
 
-                new RegistryValueHelper().SetValue(USERNAME, USERKEY, PRODUCTNAME, VALUE);
+                new RegistryValueHelper().WriteValue(USERNAME, USERKEY, PRODUCTNAME, VALUE);
                 Log.Debug("PUT => VALUE " + VALUE);
 
 

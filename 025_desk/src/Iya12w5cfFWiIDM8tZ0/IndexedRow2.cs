@@ -1,0 +1,18 @@
+namespace Iya12w5cfFWiIDM8tZ0
+{
+    /// <summary>
+    /// A grid row handle together with the object bound to that row.
+    /// </summary>
+    internal class IndexedRow2<TIndex, TObj>
+    {
+        public TIndex index;
+
+        public TObj obj;
+
+        public IndexedRow2(TIndex index, TObj obj)
+        {
+            this.index = index;
+            this.obj = obj;
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using System;
+
+namespace Desk.Essentials.Contracts
+{
+    /// <summary>
+    /// Logger handed out by <see cref="Logging.LogProvider"/>.
+    /// </summary>
+    public interface ILogger
+    {
+        void Debug(string message);
+
+        void Info(string message);
+
+        void Warn(string message);
+
+        void Error(string message);
+
+        void Error(Exception exception);
+
+        void Error(string message, Exception exception);
+
+        void Fatal(string message);
+
+        void Fatal(string message, Exception exception);
+    }
+}

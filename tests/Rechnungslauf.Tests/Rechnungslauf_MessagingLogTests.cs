@@ -1,0 +1,42 @@
+using Desk.AutomatischerRechnungslauf.Core.Logging;
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using Xunit;
+
+namespace Rechnungslauf.Tests
+{
+    public class Rechnungslauf_MessagingLogTests
+    {
+        [Fact]
+        public void LogLine_FromWriter_IsShownByTheViewer()
+        {
+            var output = new StringWriter();
+            var console = Console.Out;
+            using (var writer = new MessagingLogProvider())
+            using (var reader = new MessagingLogReader())
+            {
+                Console.SetOut(output);
+                try
+                {
+                    new Thread(reader.Read) { IsBackground = true }.Start();
+                    writer.Info("Rechnung 4711 erstellt");
+
+                    var watch = Stopwatch.StartNew();
+                    while (!output.ToString().Contains("4711") && watch.Elapsed < TimeSpan.FromSeconds(10))
+                        Thread.Sleep(100);
+                }
+                finally
+                {
+                    reader.Dispose();
+                    Console.SetOut(console);
+                }
+            }
+
+            // The viewer parsed the entry: "HH:mm:ss: text", not the raw message body.
+            Assert.Matches(@"\d\d:\d\d:\d\d: Rechnung 4711 erstellt", output.ToString());
+            Assert.DoesNotContain("\"Message\"", output.ToString());
+        }
+    }
+}
