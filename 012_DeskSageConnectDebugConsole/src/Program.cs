@@ -79,11 +79,11 @@ namespace Desk.SageConnect.DebugConsole
                                             // text takes the entry's colour.
                                             Console.ForegroundColor = ConsoleColor.White;
                                             Console.Write(dataObject.Time.ToString("HH:mm:ss") + ": ");
-                                            Console.ForegroundColor = dataObject.Color;
+                                            Console.ForegroundColor = (ConsoleColor)dataObject.Color;
                                             Console.WriteLine(dataObject.Message);
                                         }
                                     }
-                                    else if (dataObject.Command == PrimitivCommands.ClearDisplay)
+                                    else if (dataObject.Command == PrimitivCommands.Clear)
                                     {
                                         Console.Clear();
                                     }

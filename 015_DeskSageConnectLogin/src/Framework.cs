@@ -79,14 +79,14 @@ namespace Desk.SageConnect.Login {
         /// </summary>
         public IFramework? Clone() {
             try {
-                // The initializer runs in order, so Session must be set before Mandant, which
-                // reads the new Session.
-                return new Framework() {
+                // The Mandant is opened on the clone's own new Session, not on this one.
+                var clone = new Framework() {
                     SageCustomerId = this.SageCustomerId,
                     SessionData = this.SessionData,
-                    Session = ApplicationEngine.CreateSession(SessionData.db, SessionData.type, null, SessionData.credentials),
-                    Mandant = Session.CreateMandant(Mandant.Id)
+                    Session = ApplicationEngine.CreateSession(SessionData.db, SessionData.type, null, SessionData.credentials)
                 };
+                clone.Mandant = clone.Session.CreateMandant(Mandant.Id);
+                return clone;
             }catch(Exception) {
                 return null;
             }

@@ -127,6 +127,7 @@ namespace DevExpress.XtraLayout
         private LayoutControlGroup root;
         private readonly Dictionary<LayoutControlItem, Label> captions = new Dictionary<LayoutControlItem, Label>();
         private readonly Dictionary<LayoutControlGroup, Label> groupCaptions = new Dictionary<LayoutControlGroup, Label>();
+        private readonly Dictionary<SimpleLabelItem, Label> labelItems = new Dictionary<SimpleLabelItem, Label>();
         private int updating;
         private bool arranging;
         private readonly Dictionary<Control, Rectangle> designed = new Dictionary<Control, Rectangle>();
@@ -192,6 +193,27 @@ namespace DevExpress.XtraLayout
             base.ScaleControl(factor, specified);
         }
 
+        /// <summary>Shows the label items of a group, placed from a control of the same group.</summary>
+        private void ShowLabelItems(LayoutControlGroup group)
+        {
+            var anchor = group.Items.OfType<LayoutControlItem>().FirstOrDefault(i => i.Control != null && i.Control.Visible);
+            foreach (var item in group.Items.OfType<SimpleLabelItem>())
+            {
+                if (!labelItems.TryGetValue(item, out var label))
+                {
+                    label = new Label { AutoSize = false, TextAlign = ContentAlignment.MiddleLeft };
+                    labelItems[item] = label;
+                    Controls.Add(label);
+                }
+                label.Text = item.Text ?? "";
+                label.Visible = anchor != null && item.Visibility != LayoutVisibility.Never;
+                if (!label.Visible) continue;
+                int textOffset = anchor.TextVisible && !string.IsNullOrWhiteSpace(anchor.Text) && anchor.TextLocation != Locations.Top ? anchor.TextSize.Width + anchor.TextToControlDistance : 0;
+                var origin = new Point(anchor.Control.Left - textOffset - anchor.Location.X, anchor.Control.Top - anchor.Location.Y);
+                label.Bounds = new Rectangle(origin.X + item.Location.X, origin.Y + item.Location.Y, Math.Max(item.Size.Width, 20), Math.Max(item.Size.Height, label.PreferredHeight));
+            }
+        }
+
         private void ArrangeItems()
         {
             var items = ControlItems().ToList();
@@ -223,9 +245,12 @@ namespace DevExpress.XtraLayout
                     ? new Rectangle(item.Control.Left, item.Control.Top - label.PreferredHeight - 2, Math.Max(item.Control.Width, textWidth), label.PreferredHeight)
                     : new Rectangle(Math.Max(item.Control.Left - textWidth - 6, 0), item.Control.Top, textWidth + 2, Math.Max(item.Control.Height, label.PreferredHeight));
             }
+            foreach (var group in new[] { root }.Concat(root.AllItems().OfType<LayoutControlGroup>()))
+                ShowLabelItems(group);
             foreach (var group in root.AllItems().OfType<LayoutControlGroup>())
             {
-                var shown = group.AllItems().OfType<LayoutControlItem>().Where(i => i.Control != null && i.Control.Visible).Select(i => i.Control.Bounds).ToList();
+                var shown = group.AllItems().OfType<LayoutControlItem>().Where(i => i.Control != null && i.Control.Visible).Select(i => i.Control.Bounds)
+                    .Concat(group.AllItems().OfType<SimpleLabelItem>().Where(labelItems.ContainsKey).Select(i => labelItems[i]).Where(l => l.Visible).Select(l => l.Bounds)).ToList();
                 if (!groupCaptions.TryGetValue(group, out var caption))
                 {
                     caption = new Label { AutoSize = true, Font = new Font(Font, FontStyle.Bold) };

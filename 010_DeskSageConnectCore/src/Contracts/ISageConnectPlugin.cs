@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DevExpress.Utils.Zip;
 
 namespace Desk.SageConnect.Core.Contracts
 {

@@ -1,6 +1,5 @@
 using System;
 using Grapevine.Interfaces.Server;
-using Desk.Licensing.SubSystem;
 using Desk.SageConnect.Core.Rest;
 
 namespace Desk.SageConnect.Core.Contracts

@@ -4,7 +4,6 @@ using Sentry.Protocol;
 using System;
 using Desk.SageConnect.Core.Provider;
 using System.Linq;
-using Desk.Sage.Provider;
 using Desk.Essentials;
 
 namespace Desk.SageConnect.Core.Logging

@@ -46,8 +46,8 @@ namespace Desk.SageConnect.Core.Models
         /// </summary>
         public override string ToString()
         {
-            // The string form is XML, so it has to be read back as XML, not as JSON.
-            return this.SerializeXML();
+            // The string form is JSON, as the log console reads it.
+            return this.SerializeJson();
         }
     }
 }

@@ -157,23 +157,23 @@ namespace Desk.SageConnect.Core.Provider
             {
                 case "DDGSC_Import_Order":
                     if (Beleg.ContainsKey(column))
-                        Beleg[column] = value.ToKHKDataType(dataType, log: false);
+                        Beleg[column] = value.ToKHKDataType(dataType, throwExOnError: false);
                     break;
                 case "DDGSC_Import_Order_Address":
                     if (Anschrift.ContainsKey(column))
-                        Anschrift[column] = value.ToKHKDataType(dataType, log: false);
+                        Anschrift[column] = value.ToKHKDataType(dataType, throwExOnError: false);
                     break;
                 case "DDGSC_Import_Order_AddressDelivery":
                     if (LieferAnschrift.ContainsKey(column))
-                        LieferAnschrift[column] = value.ToKHKDataType(dataType, log: false);
+                        LieferAnschrift[column] = value.ToKHKDataType(dataType, throwExOnError: false);
                     break;
                 case "DDGSC_Import_Order_AddressBilling":
                     if (RechnungsAnschrift.ContainsKey(column))
-                        RechnungsAnschrift[column] = value.ToKHKDataType(dataType, log: false);
+                        RechnungsAnschrift[column] = value.ToKHKDataType(dataType, throwExOnError: false);
                     break;
                 case "DDGSC_Import_Order_Customer":
                     if (Kunde.ContainsKey(column))
-                        Kunde[column] = value.ToKHKDataType(dataType, log: false);
+                        Kunde[column] = value.ToKHKDataType(dataType, throwExOnError: false);
                     break;
                 case "DDGSC_Import_Order_Position":
                     if (Positionen[Positionen.Keys.Max()].ContainsKey(column))
@@ -185,7 +185,7 @@ namespace Desk.SageConnect.Core.Provider
                         if (Positionen[Positionen.Keys.Max()][column] != null)
                             AddNewPos(Positionen.Keys.Max());
                         if (Positionen[Positionen.Keys.Max()].ContainsKey(column))
-                            Positionen[Positionen.Keys.Max()][column] = value.ToKHKDataType(dataType, log: false);
+                            Positionen[Positionen.Keys.Max()][column] = value.ToKHKDataType(dataType, throwExOnError: false);
                     }
                     break;
                 default:
@@ -249,6 +249,7 @@ namespace Desk.SageConnect.Core.Provider
             SetBelegart();
             SetStatus();
             SetSageKto();
+            SetZKD();
             SetVersandart();
             CutFieldsByMaxLength();
 
@@ -320,8 +321,8 @@ namespace Desk.SageConnect.Core.Provider
 
         private void SetVersandart()
         {
-            if (Beleg.ContainsKey("Versandart") && Beleg["Versandart"] == null)
-                Beleg["Versandart"] = generalSettings.Versandart;
+            if (Beleg.ContainsKey("Versand") && Beleg["Versand"] == null)
+                Beleg["Versand"] = generalSettings.Versandart;
         }
 
         private void SetSageKto()

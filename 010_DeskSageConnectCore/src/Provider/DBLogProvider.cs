@@ -315,7 +315,7 @@ VALUES(@TaskId, @PluginId, @ChildId, @State, @Message)
                 // State and Message are computed at this moment from the current lists.
                 var parameter = new Dictionary<string, object>
                 {
-                    { "@TaskID", this.TaskId },
+                    { "@TaskId", this.TaskId },
                     { "@PluginId", this.PluginId },
                     { "@ChildId", this.ChildId },
                     { "@State", this.State },

@@ -33,9 +33,9 @@ namespace Desk.SageConnect.Core.Provider
         /// </summary>
         public static string ServicesDirectory => GetDirectory("Services");
         public static string MetadataDirectory => GetDirectory("Metadata");
-        public static string MDGenericExportDirectory => GetDirectory("Metadata\\Generic.DocumentExport");
-        public static string MDGenericImportDirectory => GetDirectory("Metadata\\Generic.DocumentImport");
-        public static string MDGenericMiscDirectory => GetDirectory("Metadata\\Generic.Misc");
+        public static string MDGenericExportDirectory => GetDirectory("Metadata/Generic.DocumentExport");
+        public static string MDGenericImportDirectory => GetDirectory("Metadata/Generic.DocumentImport");
+        public static string MDGenericMiscDirectory => GetDirectory("Metadata/Generic.Misc");
         public static string LocksDirectory => GetDirectory("Locks");
 
         private static string GetDirectory(string name)
@@ -59,9 +59,9 @@ namespace Desk.SageConnect.Core.Provider
             {
                 CheckUpDirectory("Services");
                 CheckUpDirectory("Metadata");
-                CheckUpDirectory("Metadata\\Generic.DocumentExport");
-                CheckUpDirectory("Metadata\\Generic.DocumentImport");
-                CheckUpDirectory("Metadata\\Generic.Misc");
+                CheckUpDirectory("Metadata/Generic.DocumentExport");
+                CheckUpDirectory("Metadata/Generic.DocumentImport");
+                CheckUpDirectory("Metadata/Generic.Misc");
                 CheckUpDirectory("Locks");
                 return true;
             }

@@ -100,9 +100,9 @@ namespace Desk.SageConnect.Core.Provider
         public static string Matchcode => _license?.Matchcode ?? "";
 
         /// <summary>
-        /// Unlike the other properties this dereferences _license without a null check.
+        /// Null without a loaded licence, like the other properties.
         /// </summary>
-        public static DateTime? ExpiriDate => _license.ExpiriDateValue;
+        public static DateTime? ExpiriDate => _license?.ExpiriDateValue;
 
         public static string LicenseText
         {

@@ -136,9 +136,9 @@ namespace Desk.SageConnect.Core.Provider
 
             if(oldest <= 8)
             {
-                if(!c.FieldExists("DDGSC_Import_Order", "BelegrabattText"))
+                if(!c.FieldExists("DDGSC_Import_Order", "Rabatttext"))
                 {
-                    Log.Warning("Felder BelegrabattText + Belegrabatt 2 + 2 nicht gefunden. Lege Felder an...");
+                    Log.Warning("Felder Rabatttext + Belegrabatt 2 + 3 nicht gefunden. Lege Felder an...");
                     c.ExecuteScript(Resources.CREATE_Belegrabatt);
                     update = true;
                 }

@@ -1,5 +1,4 @@
 using Desk.Essentials;
-using Desk.Sage.AppServer.Contracts;
 using Desk.SageConnect.Core.Contracts;
 using Newtonsoft.Json;
 using System;

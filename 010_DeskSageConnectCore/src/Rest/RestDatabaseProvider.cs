@@ -4,7 +4,6 @@ using System.Data;
 using System.Linq;
 using Desk.Essentials;
 using Desk.SageConnect.Core.Contracts;
-using Desk.SageConnect.Core.Data;
 
 namespace Desk.SageConnect.Core.Rest
 {

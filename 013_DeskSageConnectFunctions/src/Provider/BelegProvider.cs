@@ -8,7 +8,6 @@ namespace Desk.SageConnect.Functions.Provider
     using Desk.SageConnect.Core.Models;
     using Desk.SageConnect.Core.Provider;
     using Desk.SageConnect.Functions.Models.Belege;
-    using Desk.SageConnect.Login.Provider;
     using Desk.Statistics.External;
     using Sagede.OfficeLine.Data.Entities.Main;
     using Sagede.OfficeLine.Engine;

@@ -1,3 +1,4 @@
+using Desk.SageConnect.Core.Contracts;
 using Desk.SageConnect.Metadata.Core.Contracts;
 using System;
 using System.Linq;

@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
-using Soft.Json;
-using Soft.Json.Linq;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using Desk.SageConnect.Metadata.Core.Models;
 using System.Collections.Generic;
 

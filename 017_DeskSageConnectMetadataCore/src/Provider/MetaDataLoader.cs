@@ -137,7 +137,7 @@ namespace Desk.SageConnect.Metadata.Core.Provider
                 case DataType.Export:
                     filename = Path.Combine(DirectorieProvider.MDGenericExportDirectory, container.Id.ToString() + EXTENSION);
                     break;
-                case DataType.Miscellaneous:
+                case DataType.Misc:
                     filename = Path.Combine(DirectorieProvider.MDGenericMiscDirectory, container.Id.ToString() + EXTENSION);
                     break;
             }
@@ -168,7 +168,7 @@ namespace Desk.SageConnect.Metadata.Core.Provider
                     case DataType.Export:
                         filename = Path.Combine(DirectorieProvider.MDGenericExportDirectory, container.Id.ToString() + EXTENSION);
                         break;
-                    case DataType.Miscellaneous:
+                    case DataType.Misc:
                         filename = Path.Combine(DirectorieProvider.MDGenericMiscDirectory, container.Id.ToString() + EXTENSION);
                         break;
                 }

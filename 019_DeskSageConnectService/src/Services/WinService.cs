@@ -253,18 +253,19 @@ namespace Desk.SageConnect.Service.Services
                 _log.Debug("Schließe TaskServicea....");
                 // Task services are closed first so no new tasks are queued while running ones
                 // drain.
-                foreach (TaskService task in _taskServices)
+                // The lists are null when the last start stopped early (licence, error).
+                foreach (TaskService task in _taskServices ?? new List<TaskService>())
                     task.Dispose();
 
 
                 _log.Debug("Warte auf abschluss der aktuellen Tasks");
                 // Waits with no time limit; a task that never finishes blocks the daily restart.
-                if (_workServices.Any(a => a.IsWorking))
+                if ((_workServices ?? new List<WorkService>()).Any(a => a.IsWorking))
                     while (_workServices.Any(a => a.IsWorking))
                         Thread.Sleep(500);
 
                 _log.Debug("Schließe WorkServices....");
-                foreach (WorkService work in _workServices)
+                foreach (WorkService work in _workServices ?? new List<WorkService>())
                 {
                     work.TaskCompleted -= _workService_TaskCompleted;
                     work.Dispose();
