@@ -21,6 +21,7 @@ namespace Licensing.Tests
         private readonly SettingsProvider settings;
         private readonly int? oldPort;
         private readonly bool? oldDisable;
+        private readonly string oldHost;
         private readonly Process process;
 
         public int Port { get; }
@@ -30,6 +31,7 @@ namespace Licensing.Tests
             settings = new SettingsProvider(new ApplicationContext(null));
             oldPort = settings.LocalPort;
             oldDisable = settings.DisableOnlineService;
+            oldHost = settings.LocalHost;
 
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
@@ -37,6 +39,7 @@ namespace Licensing.Tests
             listener.Stop();
 
             settings.LocalPort = Port;
+            settings.LocalHost = "+";
             settings.DisableOnlineService = true;
 
             string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "desk.LicensingSystem.Service.exe");
@@ -78,6 +81,7 @@ namespace Licensing.Tests
                 process.Kill();
 
             settings.LocalPort = oldPort > 0 ? oldPort : null;
+            settings.LocalHost = oldHost;
             settings.DisableOnlineService = oldDisable == true ? (bool?)true : null;
         }
     }

@@ -5,6 +5,10 @@ using System.IO;
 using System.Threading;
 using Xunit;
 
+// The viewer purges the queue after each read, so a line that another test logs at the same time can
+// be lost: the tests of this assembly run one after the other.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Rechnungslauf.Tests
 {
     public class Rechnungslauf_MessagingLogTests

@@ -59,10 +59,10 @@ public class ServiceConfiguration : IServiceConfiguration
 		Customer = "",
 		CustomerId = "",
 		LocalPort = 4025,
-		LocalHost = "+",
+		LocalHost = "UNREADABLE_STRING_3",
 		System = "",
 		SystemName = "",
-		LicensingURL = "http://localhost:4024/Licensing.asmx"
+		LicensingURL = "UNREADABLE_STRING_4"
 	};
 
 	public bool IsFilled
