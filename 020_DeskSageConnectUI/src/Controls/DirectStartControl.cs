@@ -3,7 +3,6 @@ using Desk.SageConnect.Core;
 using Desk.SageConnect.Core.Contracts;
 using Desk.SageConnect.Core.Provider;
 using Desk.SageConnect.Core.UI;
-using Desk.SageConnect.UI.Provider;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
@@ -77,7 +76,7 @@ namespace Desk.SageConnect.UI.Controls
                     {
                         _provider.SaveTasks(tasks.Where(c => c.Start).ToList());
 
-                        MessageBoxProvider.ShowInfo("Direkter Start wurde gespeichert.");
+                        MessageboxProvider.ShowInfo("Direkter Start wurde gespeichert.");
                     }
                 }
             }
