@@ -1,4 +1,5 @@
 #region desk.LicensingSystem 
+using Desk.SageConnect.Core.UI;
 using desk.LicensingSystem.Core;
 using desk.LicensingSystem.Core.Contracts;
 using desk.LicensingSystem.Core.Models;

@@ -1,3 +1,4 @@
+using Desk.SageConnect.Core.UI;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

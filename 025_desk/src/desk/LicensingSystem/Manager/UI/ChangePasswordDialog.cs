@@ -1,3 +1,4 @@
+using Desk.SageConnect.Core.UI;
 using System;
 using System.ComponentModel;
 using System.Drawing;

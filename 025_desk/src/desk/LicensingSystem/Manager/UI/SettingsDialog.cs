@@ -1,3 +1,4 @@
+using Desk.SageConnect.Core.UI;
 using DevExpress.XtraEditors;
 using desk.LicensingSystem.Core.Provider;
 using desk.LicensingSystem.Manager.Provider;
