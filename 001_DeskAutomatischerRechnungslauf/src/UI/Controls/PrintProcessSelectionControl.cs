@@ -41,6 +41,11 @@ namespace Desk.AutomatischerRechnungslauf.UI.Controls
 				if (!initCall) _UITools.ShowWaiter();
 				printProcessBindingSource.DataSource = PrintProcessProvider.GetAll();
 			}
+			catch (Exception ex)
+			{
+				App.Log.Error(ex);
+				XtraMessageBox.Show($"{ex.Message}{Environment.NewLine}{ex.GetBaseException().Message}", "Fehler beim Laden", MessageBoxButtons.OK, MessageBoxIcon.Error);
+			}
 			finally
 			{
 				_UITools.HideWaiter();

@@ -400,6 +400,8 @@ namespace Desk.AutomatischerRechnungslauf.UI.Dialogs
 
             this.Task.Active = this.ceActive.Checked;
             this.Task.Designation = this.txtDesignation.Text;
+            this.Task.ExecutionPeriode = (TaskExecutionPeriode)this.cbTypeDay.EditValue;
+            this.Task.ExecuteTime = (TaskExecutionTime)this.cbTypesTime.EditValue;
             this.Task.Key = this.cbKey.EditValue?.ToString();
             this.Task.Memo = this.txtMemo.Text;
             // Both day fields are reset before one is written, so a value left over from a
