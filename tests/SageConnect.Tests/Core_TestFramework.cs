@@ -41,7 +41,8 @@ namespace SageConnect.Tests
         internal static AppDomain Start(string dir)
         {
             Directory.CreateDirectory(dir);
-            foreach (var dll in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll"))
+            // The metadata editor is built on the desktop program, which this folder replaces by an empty one.
+            foreach (var dll in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll").Where(d => !d.EndsWith("Desk.SageConnect.Metadata.UI.dll")))
                 File.Copy(dll, Path.Combine(dir, Path.GetFileName(dll)), true);
             var exe = Compile(dir, "Desk.SageConnect.exe", "class Program { static void Main() { } }", true);
 

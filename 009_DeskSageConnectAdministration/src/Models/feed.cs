@@ -125,4 +125,59 @@ namespace Desk.SageConnect.Administration.Models
             }
         }
     }
+
+    /// <summary>
+    /// Autor des Feeds (atom:author).
+    /// </summary>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.w3.org/2005/Atom")]
+    public class feedAuthor
+    {
+        public string name { get; set; }
+    }
+
+    /// <summary>
+    /// Kategorie des Feeds (atom:category); Begriff und Schema stehen in Attributen.
+    /// </summary>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.w3.org/2005/Atom")]
+    public class feedCategory
+    {
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string term { get; set; }
+
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string scheme { get; set; }
+    }
+
+    /// <summary>
+    /// Verweis (atom:link), z.B. rel="self" oder rel="next".
+    /// </summary>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.w3.org/2005/Atom")]
+    public class feedLink
+    {
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string rel { get; set; }
+
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string href { get; set; }
+    }
+
+    /// <summary>
+    /// Ein Eintrag des Feeds (atom:entry), hier ein Paket des Application Servers.
+    /// </summary>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.w3.org/2005/Atom")]
+    public class feedEntry
+    {
+        public string id { get; set; }
+
+        public string title { get; set; }
+
+        public System.DateTime updated { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute("link")]
+        public feedLink[] link { get; set; }
+    }
 }

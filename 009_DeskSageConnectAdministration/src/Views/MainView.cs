@@ -13,6 +13,7 @@ using DevExpress.XtraSplashScreen;
 using Desk.SageConnect.Administration.Controls;
 using Desk.SageConnect.Administration.Contracts;
 using Desk.SageConnect.Administration.Provider;
+using IOProvider = Desk.SageConnect.Administration.Provider.IOProvider;
 using Desk.SageConnect.Core;
 using Desk.SageConnect.Core.Models;
 using Desk.SageConnect.Core.UI;
@@ -51,10 +52,6 @@ namespace Desk.SageConnect.Administration.Views
 
             InitializeComponent();
             populateUI();
-
-            // The AppDesigner entry starts hidden, so bgMeta_Click can only run after something
-            // makes it visible.
-            this.bgMeta.Visible = false;
         }
 
         #endregion
@@ -96,8 +93,6 @@ namespace Desk.SageConnect.Administration.Views
 
         private void populateUI()
         {
-            bgMeta.Visible = false;
-
             populateDefault();
             populateServices();
         }
@@ -147,9 +142,9 @@ namespace Desk.SageConnect.Administration.Views
                         // Name and Text use the folder name, e.g. "...\Services\Shop" gives
                         // "btnAddServer_Shop" and "Shop". Tag keeps the full path for
                         // ShowServiceControl.
-                        btn.Name = $"btnAddServer_{item.Split('\\').Last()}";
+                        btn.Name = $"btnAddServer_{item.Split('\\', '/').Last()}";
                         btn.Style = ElementStyle.Item;
-                        btn.Text = item.Split('\\').Last();
+                        btn.Text = item.Split('\\', '/').Last();
                         btn.Click += btnService_Click;
                         btn.Tag = item;
 
@@ -284,7 +279,7 @@ namespace Desk.SageConnect.Administration.Views
                 if (ShowControl(control))
                 {
                     // The title ends with the folder name, e.g. "Dienste\Shop".
-                    this.Text = $@"Desk.SageConnect Administration - Dienste\{path.Split('\\').Last()}";
+                    this.Text = $@"Desk.SageConnect Administration - Dienste\{path.Split('\\', '/').Last()}";
                 }
                 else
                 {

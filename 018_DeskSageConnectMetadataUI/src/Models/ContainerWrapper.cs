@@ -6,6 +6,7 @@ using Desk.SageConnect.Core.Contracts;
 using Desk.SageConnect.Core.Models;
 using Desk.SageConnect.Metadata.Core.Contracts;
 using Desk.SageConnect.Metadata.Core.Models;
+using ImportFixedField = Desk.SageConnect.Core.Models.ImportFixedField;
 using System;
 using System.Collections.Generic;
 using System.Text;

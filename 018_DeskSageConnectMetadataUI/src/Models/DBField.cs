@@ -1,5 +1,4 @@
 using Desk.SageConnect.Core.Contracts;
-using Desk.SageConnect.Metadata.UI.Localization;
 using DevExpress.XtraEditors;
 using System;
 using System.ComponentModel;

@@ -1,7 +1,4 @@
-using Desk.SageConnect.Core.Services.Localizations;
 using Desk.SageConnect.Metadata.Core.Models;
-using Desk.SageConnect.Metadata.Core.Services.Localizations;
-using Desk.SageConnect.Metadata.UI.Localization;
 using Desk.SageConnect.UI.Models;
 using DevExpress.XtraBars;
 using System;

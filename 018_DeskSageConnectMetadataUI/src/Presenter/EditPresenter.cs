@@ -3,15 +3,14 @@ using DevExpress.XtraBars.Docking;
 using DevExpress.XtraEditors.ListControls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTab;
+using Desk.SageConnect.Core.Contracts;
 using Desk.SageConnect.Core.Models;
 using Desk.SageConnect.Core.Provider;
 using Desk.SageConnect.Core.UI;
 using Desk.SageConnect.Core.UI.Models;
 using Desk.SageConnect.Metadata.Core.Contracts;
 using Desk.SageConnect.Metadata.Core.Models;
-using Desk.SageConnect.Metadata.UI.Extensions;
 using Desk.SageConnect.Metadata.UI.Models;
-using Desk.SageConnect.Metadata.UI.Provider;
 using Desk.SageConnect.Metadata.UI.Views;
 using System;
 using System.Collections.Generic;
@@ -28,10 +27,10 @@ using DevExpress.XtraRichEdit.API.Native;
 using DevExpress.XtraTreeList.Nodes;
 using Sagede.OfficeLine.Engine;
 using Desk.SageConnect.Core.Provider;
-using Desk.SageConnect.Core.UI.Provider;
 using Desk.SageConnect.Metadata.Core.Provider;
+using PluginProvider = Desk.SageConnect.Metadata.Core.Provider.PluginProvider;
+using FormatType = Desk.SageConnect.Metadata.Core.Contracts.FormatType;
 using Desk.SageConnect.UI.Presenter;
-using Desk.SageConnect.Metadata.Core.Presenter;
 
 namespace Desk.SageConnect.Metadata.UI.Presenter;
 /// <summary>
@@ -78,7 +77,7 @@ internal class EditPresenter : BasePresenter
             // again in finally must therefore tolerate a second call.
             HideWaiter();
             _log.Error(ex);
-            global::Desk.SageConnect.UI.Provider.MessageBoxProvider.ShowError(ex);
+            global::Desk.SageConnect.Core.UI.MessageboxProvider.ShowError(ex);
         }
         finally
         {
@@ -102,10 +101,10 @@ internal class EditPresenter : BasePresenter
                 // A new definition always starts as XML. GenerateAutoNames runs after Name, Region
                 // and Provider are set because it builds the names from them.
                 var t = new MetadataContainer();
-                t.CreatedFrom = _framework.Mandant.Benutzer.Name;
+                t.CreatedFrom = _framework?.Mandant?.Benutzer.Name;
                 t.CreatedOn = DateTime.Now;
                 t.LastChanged = DateTime.Now;
-                t.LastChangedFrom = _framework.Mandant.Benutzer.Name;
+                t.LastChangedFrom = _framework?.Mandant?.Benutzer.Name;
                 t.Name = view.PluginName;
                 t.Region = view.PluginRegion;
                 t.Provider = view.PluginProvider;
@@ -151,10 +150,10 @@ internal class EditPresenter : BasePresenter
             // identity with the source, since equality and file handling go by Id.
             t = _model.CurrentContainer.Copy();
             t.Id = Guid.NewGuid();
-            t.CreatedFrom = _framework.Mandant.Benutzer.Name;
+            t.CreatedFrom = _framework?.Mandant?.Benutzer.Name;
             t.CreatedOn = DateTime.Now;
             t.LastChanged = DateTime.Now;
-            t.LastChangedFrom = _framework.Mandant.Benutzer.Name;
+            t.LastChangedFrom = _framework?.Mandant?.Benutzer.Name;
             t.Name = _model.CurrentContainer.Name + " - Kopie";
             // Names are regenerated because the " - Kopie" suffix changes Name.
             t.GenerateAutoNames();
@@ -221,6 +220,9 @@ internal class EditPresenter : BasePresenter
     private void LoadSystemText()
     {
         _log.Debug("Loading System");
+        // Without an ERP login (e.g. in the administration) there is no system to show.
+        if (_framework?.Mandant is null)
+            return;
         // Shows server, first part of the dataset name and user. Example: "SRV\\Data - user" for
         // dataset "Data;x".
         _model.SystemText = _framework.Mandant.MultiUserServiceMain.Parameters.ServerName + "\\" + _framework.Mandant.DatasetName.Split(';').First() + " - " + _framework.Mandant.Benutzer.Name;

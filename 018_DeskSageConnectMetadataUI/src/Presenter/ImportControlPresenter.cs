@@ -8,14 +8,12 @@ using Desk.SageConnect.Core.Contracts;
 using Desk.SageConnect.Core.Models;
 using Desk.SageConnect.Core.Provider;
 using Desk.SageConnect.Core.UI;
-using Desk.SageConnect.Core.UI.Extensions;
 using Desk.SageConnect.Core.UI.Models;
 using Desk.SageConnect.Metadata.Core.Contracts;
 using Desk.SageConnect.Metadata.Core.Models;
 using Desk.SageConnect.Metadata.UI.Controls;
-using Desk.SageConnect.Metadata.UI.Extensions;
 using Desk.SageConnect.Metadata.UI.Models;
-using Desk.SageConnect.Metadata.UI.Provider;
+using DBField = Desk.SageConnect.Core.Models.DBField;
 using Desk.SageConnect.Metadata.UI.Views;
 using Sagede.OfficeLine.Engine;
 using System;
@@ -28,9 +26,7 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using Desk.SageConnect.Core.Provider;
 using Desk.SageConnect.Metadata.Core.Provider;
-using Desk.SageConnect.Core.UI.Provider;
 using Desk.SageConnect.UI.Presenter;
-using Desk.SageConnect.Metadata.Core.Presenter;
 
 namespace Desk.SageConnect.Metadata.UI.Presenter;
 /// <summary>
@@ -41,7 +37,7 @@ internal class ImportControlPresenter : BasePresenter
 {
     private ImportControl _control;
     private ControlModel _model;
-    private global::Desk.SageConnect.Metadata.Core.Provider.DBImportFieldProvider _dbFieldProvider;
+    private global::Desk.SageConnect.Core.Provider.DBImportFieldProvider _dbFieldProvider;
 
 
     public ImportControlPresenter(ImportControl control, IFramework framework, ILogProvider log, ControlModel model)
@@ -104,7 +100,7 @@ internal class ImportControlPresenter : BasePresenter
     public List<DBField> LoadColumns(string name)
     {
         if (_dbFieldProvider is null)
-            _dbFieldProvider = new global::Desk.SageConnect.Metadata.Core.Provider.DBImportFieldProvider(_framework, _log);
+            _dbFieldProvider = new global::Desk.SageConnect.Core.Provider.DBImportFieldProvider(_framework, _log);
 
         switch (name)
         {
@@ -135,7 +131,7 @@ internal class ImportControlPresenter : BasePresenter
     public List<string> LoadColumnNames(string name)
     {
         if (_dbFieldProvider is null)
-            _dbFieldProvider = new global::Desk.SageConnect.Metadata.Core.Provider.DBImportFieldProvider(_framework, _log);
+            _dbFieldProvider = new global::Desk.SageConnect.Core.Provider.DBImportFieldProvider(_framework, _log);
 
         switch (name)
         {

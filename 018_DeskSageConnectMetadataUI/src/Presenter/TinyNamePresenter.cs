@@ -4,7 +4,6 @@ using Desk.SageConnect.Core.Provider;
 using Desk.SageConnect.Core.UI;
 using Desk.SageConnect.Core.UI.Models;
 using Desk.SageConnect.Metadata.UI.Models;
-using Desk.SageConnect.Metadata.UI.Provider;
 
 namespace Desk.SageConnect.Metadata.UI.Presenter;
 /// <summary>
