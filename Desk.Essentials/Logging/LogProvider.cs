@@ -99,17 +99,14 @@ namespace Desk.Essentials.Logging
         }
 
         /// <summary>
-        /// A logger named after the appender, writing only to it.
+        /// The appender is added to the root, so every log created since the last ClearAll writes to
+        /// all of them (callers create a file log and then an event log and keep the last logger).
         /// </summary>
         private static ILogger Create(AppenderSkeleton appender)
         {
             appender.ActivateOptions();
 
-            Logger logger = (Logger)Repository.GetLogger(appender.Name);
-            logger.RemoveAllAppenders();
-            logger.AddAppender(appender);
-            logger.Level = Level.All;
-            logger.Additivity = false;
+            Repository.Root.AddAppender(appender);
             Repository.Configured = true;
 
             return new Log4NetLogger(LogManager.GetLogger(Repository.Name, appender.Name));
