@@ -3,15 +3,11 @@ using System.Collections.Generic;
 namespace desk.LicensingSystem
 {
     /// <summary>
-    /// A product as the licensing service returns it (/api/license): name, title, its licence and
-    /// the full list of features.
+    /// A product as the licensing service returns it (/api/license): its licence and the full list
+    /// of features.
     /// </summary>
     public class Product
     {
-        public string Name { get; set; }
-
-        public string Title { get; set; }
-
         public License License { get; set; }
 
         public List<string> AllFeatures { get; set; }

@@ -81,7 +81,7 @@ namespace Licensing.Tests
                 process.Kill();
 
             settings.LocalPort = oldPort > 0 ? oldPort : null;
-            settings.LocalHost = oldHost;
+            settings.LocalHost = string.IsNullOrEmpty(oldHost) ? null : oldHost;
             settings.DisableOnlineService = oldDisable == true ? (bool?)true : null;
         }
     }
@@ -111,14 +111,15 @@ namespace Licensing.Tests
                 Assert.True(LicenseManager.HasSettings());
                 Assert.True(LicenseManager.Ping());
 
-                // Refused either as an invalid licence or as an error answer.
+                // Refused either as an invalid licence or as an error answer of the licence route.
                 Product product = null;
                 try
                 {
                     product = LicenseManager.GetProduct("Licensing.Tests.UnknownProduct");
                 }
-                catch (WebException)
+                catch (WebException e)
                 {
+                    Assert.NotEqual(HttpStatusCode.NotFound, (e.Response as HttpWebResponse)?.StatusCode);
                 }
                 Assert.NotEqual(true, product?.License?.Valid);
             }
