@@ -5,7 +5,6 @@ namespace Desk.Essentials
     /// </summary>
     public enum SerializationFormat
     {
-        Json = 0,
-        Xml = 1
+        Json = 0
     }
 }

@@ -84,7 +84,6 @@ namespace Desk.Essentials
             switch (format)
             {
                 case SerializationFormat.Json: return text.DeserializeJson<T>();
-                case SerializationFormat.Xml: return text.DeserializeXML<T>();
                 default: throw new ArgumentOutOfRangeException(nameof(format));
             }
         }

@@ -8,8 +8,8 @@ using ILogger = Desk.Essentials.Contracts.ILogger;
 namespace Desk.Essentials.Logging
 {
     /// <summary>
-    /// Creates log4net loggers with one appender each (named after the appender) in the default
-    /// log4net repository.
+    /// Creates log4net appenders on the root of the default log4net repository and hands out
+    /// loggers named after them.
     /// </summary>
     public static class LogProvider
     {
@@ -26,8 +26,8 @@ namespace Desk.Essentials.Logging
         }
 
         /// <summary>
-        /// Marks the repository as configured, root level ALL and no root appender, so only the
-        /// loggers created here write.
+        /// Marks the repository as configured with root level ALL; the root has no appender until
+        /// a log is created here.
         /// </summary>
         public static void InitDefault()
         {

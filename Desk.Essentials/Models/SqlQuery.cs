@@ -30,8 +30,6 @@ namespace Desk.Essentials.Models
             return this;
         }
 
-        public override string ToString() => Command.ToString();
-
         public static implicit operator SqlQuery(string sqlText) => new SqlQuery().Append(sqlText);
     }
 }

@@ -52,7 +52,7 @@ namespace Essentials.Tests
             Settings json = item.SerializeJson().Deserialize<Settings>(SerializationFormat.Json);
             Assert.Equal("3", json.Version);
             Assert.Equal(1, json.Port);
-            Settings xml = item.SerializeXML().Deserialize<Settings>(SerializationFormat.Xml);
+            Settings xml = item.SerializeXML().DeserializeXML<Settings>();
             Assert.Equal("3", xml.Version);
             Assert.Equal(1, xml.Port);
         }

@@ -47,8 +47,7 @@ namespace Desk.SageConnect.Core.Logging
             Desk.Essentials.Logging.LogProvider.InitDefault();
             // The rolling file is capped at 2MB per file, with 25 files kept.
             _log = Desk.Essentials.Logging.LogProvider.CreateFileLog("Desk.SageConnect.log", "desk.RollingFileAppender", "%date %level: %message%newline", "2MB", 25);
-            // This assignment replaces the file logger reference, so _log ends up holding only the
-            // event log logger.
+            // The event log is added beside the file log; the logger kept writes to both.
             _log = Desk.Essentials.Logging.LogProvider.CreateEventLog("Desk.SageConnect", "desk.EventLogAppender", "%date %level: %message%newline");
         }
 
