@@ -24,8 +24,9 @@ namespace Rechnungslauf.Tests
                 Console.SetOut(output);
                 try
                 {
-                    new Thread(reader.Read) { IsBackground = true }.Start();
+                    // Sent before the viewer starts: a line sent between its read and its purge would be lost.
                     writer.Info("Rechnung 4711 erstellt");
+                    new Thread(reader.Read) { IsBackground = true }.Start();
 
                     var watch = Stopwatch.StartNew();
                     while (!output.ToString().Contains("4711") && watch.Elapsed < TimeSpan.FromSeconds(10))
