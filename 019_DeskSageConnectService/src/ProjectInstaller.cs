@@ -16,6 +16,14 @@ namespace Desk.SageConnect.Service
         private ServiceInstaller serviceInstaller;
 
         public ProjectInstaller()
+            : this("Desk.SageConnect.Service.Default")
+        {
+        }
+
+        /// <summary>
+        /// Der REST-Dienst installiert sich ebenso, mit seiner eigenen Default-Instanz.
+        /// </summary>
+        protected ProjectInstaller(string defaultName)
         {
             this.serviceProcessInstaller = new ServiceProcessInstaller();
             this.serviceInstaller = new ServiceInstaller();
@@ -24,8 +32,8 @@ namespace Desk.SageConnect.Service
             this.serviceProcessInstaller.Username = null;
             this.serviceInstaller.DelayedAutoStart = true;
             this.serviceInstaller.Description = "Desk.SageConnect";
-            this.serviceInstaller.DisplayName = "Desk.SageConnect.Service.Default";
-            this.serviceInstaller.ServiceName = "Desk.SageConnect.Service.Default";
+            this.serviceInstaller.DisplayName = defaultName;
+            this.serviceInstaller.ServiceName = defaultName;
             this.Installers.AddRange(new Installer[] { this.serviceProcessInstaller, this.serviceInstaller });
         }
 

@@ -135,7 +135,7 @@ namespace Desk.SageReportClient
 
                 var jsonResponse = httpResponse.Content.ReadAsStringAsync().GetAwaiter().GetResult();
 
-                Log?.Invoke(this, new LogEvent(httpResponse.IsSuccessStatusCode ? LogType.Info : LogType.Error,
+                Log?.Invoke(this, new LogEvent(httpResponse.IsSuccessStatusCode ? LogType.INFO : LogType.ERROR,
                     $"SageReportClient.PostObject\r\nStatsus: {(int)httpResponse.StatusCode} {httpResponse.StatusCode}\r\nRequest: {url}\r\nResult: {jsonResponse}"));
                 httpResponse.EnsureSuccessStatusCode();
                 // Escaped slashes are turned into plain ones before deserializing.
@@ -143,7 +143,7 @@ namespace Desk.SageReportClient
             }
             catch (Exception ex)
             {
-                Log?.Invoke(this, new LogEvent(LogType.Error, $"SageReportClient.PostObject\r\nError: {ex}"));
+                Log?.Invoke(this, new LogEvent(LogType.ERROR, $"SageReportClient.PostObject\r\nError: {ex}"));
                 response = null;
                 return default(T);
             }
@@ -158,21 +158,21 @@ namespace Desk.SageReportClient
             {
                 var httpResponse = client.GetAsync(url).GetAwaiter().GetResult();
                 var jsonResponse = httpResponse.Content.ReadAsStringAsync().GetAwaiter().GetResult();
-                Log?.Invoke(this, new LogEvent(httpResponse.IsSuccessStatusCode ? LogType.Info : LogType.Error,
+                Log?.Invoke(this, new LogEvent(httpResponse.IsSuccessStatusCode ? LogType.INFO : LogType.ERROR,
                     $"SageReportClient.GetObject\r\nStatus: {(int)httpResponse.StatusCode} {httpResponse.StatusCode}\r\nRequest: {url}\r\nResult: {jsonResponse}"));
                 httpResponse.EnsureSuccessStatusCode();
                 var tmp = new JavaScriptSerializer().Deserialize<T>(jsonResponse.Replace("\\/", "/"));
                 if (tmp == null)
                 {
-                    Log?.Invoke(this, new LogEvent(LogType.Warning, $"SageReportClient.GetObject\r\nResult was null"));
+                    Log?.Invoke(this, new LogEvent(LogType.WARN, $"SageReportClient.GetObject\r\nResult was null"));
                 }
-                Log?.Invoke(this, new LogEvent(LogType.Info, $"SageReportClient.GetObject\r\nResult: {tmp}"));
+                Log?.Invoke(this, new LogEvent(LogType.INFO, $"SageReportClient.GetObject\r\nResult: {tmp}"));
                 response = httpResponse;
                 return tmp;
             }
             catch (Exception ex)
             {
-                Log?.Invoke(this, new LogEvent(LogType.Error, $"SageReportClient.GetObject\r\nError: {ex}"));
+                Log?.Invoke(this, new LogEvent(LogType.ERROR, $"SageReportClient.GetObject\r\nError: {ex}"));
                 response = null;
                 return default(T);
             }
@@ -193,7 +193,7 @@ namespace Desk.SageReportClient
             if (Path.GetExtension(targetFilepath).ToUpper() != ".PDF")
                 realTargetFilePath = targetFilepath + ".pdf";
 
-            Log?.Invoke(this, new LogEvent(LogType.Debug, $"file path is: {realTargetFilePath}"));
+            Log?.Invoke(this, new LogEvent(LogType.DEBUG, $"file path is: {realTargetFilePath}"));
             File.WriteAllBytes(realTargetFilePath, data);
 
             return File.Exists(realTargetFilePath);
@@ -212,13 +212,13 @@ namespace Desk.SageReportClient
             if (string.IsNullOrEmpty(_dataSet) || string.IsNullOrEmpty(_userName) || string.IsNullOrEmpty(ApplicationServerEndpoint))
                 throw new Exception("_dataSet || _userName || ApplicationServerEndpoint was empty. (it is not set in the constructor or in the implementation).");
 
-            Log?.Invoke(this, new LogEvent(LogType.Debug, $"SageReportClient._dataSet     = {_dataSet}"));
-            Log?.Invoke(this, new LogEvent(LogType.Debug, $"SageReportClient._userName    = {_userName}"));
-            Log?.Invoke(this, new LogEvent(LogType.Debug, $"SageReportClient.ApplicationServerEndpoint = {ApplicationServerEndpoint}"));
-            Log?.Invoke(this, new LogEvent(LogType.Debug, $"SageReportClient.report      = {report}"));
-            Log?.Invoke(this, new LogEvent(LogType.Debug, $"SageReportClient.erfassungsart = {erfassungsart}"));
-            Log?.Invoke(this, new LogEvent(LogType.Debug, $"SageReportClient.attempts    = {attempts}"));
-            Log?.Invoke(this, new LogEvent(LogType.Debug, $"SageReportClient.requestDelaySeconds = {requestDelaySeconds}"));
+            Log?.Invoke(this, new LogEvent(LogType.DEBUG, $"SageReportClient._dataSet     = {_dataSet}"));
+            Log?.Invoke(this, new LogEvent(LogType.DEBUG, $"SageReportClient._userName    = {_userName}"));
+            Log?.Invoke(this, new LogEvent(LogType.DEBUG, $"SageReportClient.ApplicationServerEndpoint = {ApplicationServerEndpoint}"));
+            Log?.Invoke(this, new LogEvent(LogType.DEBUG, $"SageReportClient.report      = {report}"));
+            Log?.Invoke(this, new LogEvent(LogType.DEBUG, $"SageReportClient.erfassungsart = {erfassungsart}"));
+            Log?.Invoke(this, new LogEvent(LogType.DEBUG, $"SageReportClient.attempts    = {attempts}"));
+            Log?.Invoke(this, new LogEvent(LogType.DEBUG, $"SageReportClient.requestDelaySeconds = {requestDelaySeconds}"));
 
             // The client is static and shared, so its default headers are rebuilt on every Print.
             // Clearing them first keeps repeated calls from adding the same header values again.
@@ -236,7 +236,7 @@ namespace Desk.SageReportClient
             var initialResult = PostObject<PrintProgress>(reqUrl, request, out response);
             if (initialResult == null)
             {
-                Log?.Invoke(this, new LogEvent(LogType.Error, $"SageReportClient: Failed on GetObject<PrintProgress>"));
+                Log?.Invoke(this, new LogEvent(LogType.ERROR, $"SageReportClient: Failed on GetObject<PrintProgress>"));
                 throw new Exception($"HTTP-Status-Code: {response?.StatusCode}");
             }
 
@@ -244,29 +244,29 @@ namespace Desk.SageReportClient
 
             if (headers?.ToList()?.Any(kv => kv.Key == "Location") == false)
             {
-                Log?.Invoke(this, new LogEvent(LogType.Error, $"SageReportClient: No 'Location' HEADER"));
+                Log?.Invoke(this, new LogEvent(LogType.ERROR, $"SageReportClient: No 'Location' HEADER"));
                 throw new Exception("No Location HTTP header");
             }
 
             string statusEndpoint = response.Headers.ToList().FirstOrDefault(kv => kv.Key == "Location").Value?.FirstOrDefault();
 
-            Log?.Invoke(this, new LogEvent(LogType.Info, $"SageReportClient: statusEndpoint: {statusEndpoint}"));
+            Log?.Invoke(this, new LogEvent(LogType.INFO, $"SageReportClient: statusEndpoint: {statusEndpoint}"));
 
             // The first status read also needs a Tracking object. Without one the loop condition
             // would be null and the loop would be skipped as if the job were finished.
             var trackedResult = GetObject<PrintProgress>(statusEndpoint, out var responseTrack);
             if (trackedResult == null)
             {
-                Log?.Invoke(this, new LogEvent(LogType.Error, $"SageReportClient: trackedResult == null"));
+                Log?.Invoke(this, new LogEvent(LogType.ERROR, $"SageReportClient: trackedResult == null"));
                 throw new Exception($"trackedResult == null");
             }
 
             if (trackedResult.Tracking == null)
             {
-                Log?.Invoke(this, new LogEvent(LogType.Error, $"SageReportClient: trackedResult.Tracking ??? NULL"));
+                Log?.Invoke(this, new LogEvent(LogType.ERROR, $"SageReportClient: trackedResult.Tracking ??? NULL"));
                 throw new Exception($"trackedResult.Tracking ??? NULL");
             }
-            Log?.Invoke(this, new LogEvent(LogType.Debug, $"SageReportClient: {trackedResult}"));
+            Log?.Invoke(this, new LogEvent(LogType.DEBUG, $"SageReportClient: {trackedResult}"));
 
             int count;
 
@@ -280,29 +280,29 @@ namespace Desk.SageReportClient
                 // the first unfinished status without waiting.
                 if (count >= attempts)
                 {
-                    Log?.Invoke(this, new LogEvent(LogType.Info, $"SageReportClient.Print: maximum attempts reached after {count} tries"));
+                    Log?.Invoke(this, new LogEvent(LogType.INFO, $"SageReportClient.Print: maximum attempts reached after {count} tries"));
                     throw new Exception($"Report was not ready after {count} attempts.");
                 }
 
-                Log?.Invoke(this, new LogEvent(LogType.Info, $"SageReportClient.Print: trackedResult.Tracking.Progress::: {trackedResult?.Tracking?.Progress}"));
+                Log?.Invoke(this, new LogEvent(LogType.INFO, $"SageReportClient.Print: trackedResult.Tracking.Progress::: {trackedResult?.Tracking?.Progress}"));
 
-                Log?.Invoke(this, new LogEvent(LogType.Info, $"SageReportClient.Print: sleeping for :::{requestDelaySeconds}:::"));
+                Log?.Invoke(this, new LogEvent(LogType.INFO, $"SageReportClient.Print: sleeping for :::{requestDelaySeconds}:::"));
                 // The delay is given in seconds, so 2 becomes 2000 ms. The calling thread is
                 // blocked for that time.
                 Thread.Sleep(requestDelaySeconds * 1000);
 
 
                 trackedResult = GetObject<PrintProgress>(statusEndpoint, out responseTrack);
-                Log?.Invoke(this, new LogEvent(LogType.Debug, $"SageReportClient: {trackedResult}"));
+                Log?.Invoke(this, new LogEvent(LogType.DEBUG, $"SageReportClient: {trackedResult}"));
                 if (trackedResult == null)
                 {
-                    Log?.Invoke(this, new LogEvent(LogType.Error, $"trackedResult == null. Stopping retries."));
+                    Log?.Invoke(this, new LogEvent(LogType.ERROR, $"trackedResult == null. Stopping retries."));
                     throw new Exception($"trackedResult == null. Stopping retries.");
                 }
 
                 if (trackedResult.Tracking == null)
                 {
-                    Log?.Invoke(this, new LogEvent(LogType.Error, $"trackedResult.Tracking ??? null"));
+                    Log?.Invoke(this, new LogEvent(LogType.ERROR, $"trackedResult.Tracking ??? null"));
                     throw new Exception($"trackedResult.Tracking ??? NULL. Stopping retries.");
                 }
             }
@@ -313,7 +313,7 @@ namespace Desk.SageReportClient
 
             if (loopHeaders?.ToList()?.Any(kv => kv.Key == "Location") == false)
             {
-                Log?.Invoke(this, new LogEvent(LogType.Error, $"No 'Location' HEADER"));
+                Log?.Invoke(this, new LogEvent(LogType.ERROR, $"No 'Location' HEADER"));
                 throw new Exception("No Location HTTP header");
             }
 
@@ -321,10 +321,10 @@ namespace Desk.SageReportClient
             {
                 string downloadEndpoint = responseTrack.Headers.ToList().FirstOrDefault(kv => kv.Key == "Location").Value?.FirstOrDefault();
 
-                Log?.Invoke(this, new LogEvent(LogType.Info, $"SageReportClient: downloadEndpoint: {downloadEndpoint}"));
+                Log?.Invoke(this, new LogEvent(LogType.INFO, $"SageReportClient: downloadEndpoint: {downloadEndpoint}"));
 
                 var responsePrint = client.GetAsync(downloadEndpoint).GetAwaiter().GetResult();
-                Log?.Invoke(this, new LogEvent(LogType.Info, $"SageReportClient: {responsePrint?.StatusCode}"));
+                Log?.Invoke(this, new LogEvent(LogType.INFO, $"SageReportClient: {responsePrint?.StatusCode}"));
 
                 responsePrint.EnsureSuccessStatusCode();
 
@@ -332,7 +332,7 @@ namespace Desk.SageReportClient
             }
             catch (Exception exp)
             {
-                Log?.Invoke(this, new LogEvent(LogType.Error, $"SageReportClient: {exp}"));
+                Log?.Invoke(this, new LogEvent(LogType.ERROR, $"SageReportClient: {exp}"));
                 throw;
             }
         }

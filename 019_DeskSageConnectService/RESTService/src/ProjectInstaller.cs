@@ -1,7 +1,4 @@
-using System.Collections;
 using System.ComponentModel;
-using System.Configuration.Install;
-using System.ServiceProcess;
 
 namespace Desk.SageConnect.RESTService
 {
@@ -10,45 +7,11 @@ namespace Desk.SageConnect.RESTService
     /// übergibt Desk.SageConnect.RESTService.&lt;Key&gt;), sonst die Default-Instanz.
     /// </summary>
     [RunInstaller(true)]
-    public class ProjectInstaller : Installer
+    public class ProjectInstaller : Desk.SageConnect.Service.ProjectInstaller
     {
-        private ServiceProcessInstaller serviceProcessInstaller;
-        private ServiceInstaller serviceInstaller;
-
         public ProjectInstaller()
+            : base("Desk.SageConnect.RESTService.Default")
         {
-            this.serviceProcessInstaller = new ServiceProcessInstaller();
-            this.serviceInstaller = new ServiceInstaller();
-            this.serviceProcessInstaller.Account = ServiceAccount.LocalSystem;
-            this.serviceProcessInstaller.Password = null;
-            this.serviceProcessInstaller.Username = null;
-            this.serviceInstaller.DelayedAutoStart = true;
-            this.serviceInstaller.Description = "Desk.SageConnect";
-            this.serviceInstaller.DisplayName = "Desk.SageConnect.RESTService.Default";
-            this.serviceInstaller.ServiceName = "Desk.SageConnect.RESTService.Default";
-            this.Installers.AddRange(new Installer[] { this.serviceProcessInstaller, this.serviceInstaller });
-        }
-
-        protected override void OnBeforeInstall(IDictionary savedState)
-        {
-            SetServiceName();
-            base.OnBeforeInstall(savedState);
-        }
-
-        protected override void OnBeforeUninstall(IDictionary savedState)
-        {
-            SetServiceName();
-            base.OnBeforeUninstall(savedState);
-        }
-
-        private void SetServiceName()
-        {
-            string name = Context.Parameters["name"];
-            if (!string.IsNullOrWhiteSpace(name))
-            {
-                this.serviceInstaller.ServiceName = name;
-                this.serviceInstaller.DisplayName = name;
-            }
         }
     }
 }

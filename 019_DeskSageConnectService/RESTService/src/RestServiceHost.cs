@@ -4,6 +4,7 @@ using Desk.SageConnect.Core.Provider;
 using Desk.SageConnect.Login;
 using Desk.SageConnect.Login.contracts;
 using Desk.SageConnect.Service.Provider;
+using Desk.SageConnect.Service.Services;
 using Grapevine.Server;
 using System;
 using System.Collections.Generic;
@@ -45,7 +46,7 @@ namespace Desk.SageConnect.RESTService
             _framework = new MultipelClientFramework(_log);
             try
             {
-                if (_framework.LoginConnections(CreateSettings()))
+                if (_framework.LoginConnections(BaseService.CreateSettings(_config)))
                 {
                     foreach (IFramework item in _framework.Frameworks)
                         TableProvider.Create(item, _log).Execute();
@@ -83,26 +84,6 @@ namespace Desk.SageConnect.RESTService
             _server?.Dispose();
             _framework?.Dispose();
             LicenseProvider.Dispose();
-        }
-
-        /// <summary>
-        /// Die Anmeldedaten der aktiven Mandanten-Verbindungen.
-        /// </summary>
-        private IEnumerable<ILoginSettings> CreateSettings()
-        {
-            return (_config.ClientConnections ?? new List<ClientConnectionServiceSettings>())
-                .Where(c => c.Active)
-                .Select(c => new LoginSettings()
-                {
-                    Database = c.Database,
-                    DomainLogin = c.DomainLogin,
-                    Mandant = c.Mandant,
-                    MandantId = c.MandantId,
-                    Password = c.Password,
-                    ThirdParty = c.ThirdParty,
-                    User = c.User
-                })
-                .ToList();
         }
 
         #endregion Methods

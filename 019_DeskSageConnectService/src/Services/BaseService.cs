@@ -94,9 +94,9 @@ namespace Desk.SageConnect.Service.Services
         /// <summary>
         /// Die Anmeldedaten der aktiven Mandanten-Verbindungen aus der Configuration.json.
         /// </summary>
-        protected IEnumerable<ILoginSettings> CreateSettings()
+        internal static IEnumerable<ILoginSettings> CreateSettings(ServiceSettings config)
         {
-            return (_config.ClientConnections ?? new List<ClientConnectionServiceSettings>())
+            return (config.ClientConnections ?? new List<ClientConnectionServiceSettings>())
                 .Where(c => c.Active)
                 .Select(c => new LoginSettings()
                 {

@@ -110,7 +110,7 @@ namespace Desk.SageConnect.Service.Services
             {
                 // When login fails, _framework stays as it was and the finally block still
                 // schedules a check, which restarts if _framework is null.
-                if (multipelClient.LoginConnections(CreateSettings()))
+                if (multipelClient.LoginConnections(CreateSettings(_config)))
                 {
                     _framework = multipelClient;
 

@@ -8,18 +8,24 @@ namespace Desk.SageReportClient.Models
 		/// <summary>
 		/// The debug
 		/// </summary>
-		Debug,
+		DEBUG,
         /// <summary>
         /// The information
         /// </summary>
-        Info,
+        INFO,
         /// <summary>
         /// The warn
         /// </summary>
-        Warning,
+        WARN,
         /// <summary>
         /// The error
         /// </summary>
-        Error
+        ERROR,
+
+        // The names the callers in Desk.SageConnect.Functions use.
+        Debug = DEBUG,
+        Info = INFO,
+        Warning = WARN,
+        Error = ERROR
     }
 }
