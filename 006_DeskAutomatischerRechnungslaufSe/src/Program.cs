@@ -71,6 +71,14 @@ namespace Desk.AutomatischerRechnungslauf.Service
             }
         }
 
+        /// <summary>
+        /// Environment.UserInteractive, and under Mono every start that is not mono-service's.
+        /// </summary>
+        private static bool UserInteractive
+        {
+            get { return Environment.UserInteractive || (Type.GetType("Mono.Runtime") != null && !Environment.GetCommandLineArgs()[0].EndsWith("mono-service.exe", StringComparison.OrdinalIgnoreCase)); }
+        }
+
         private static void LogDebugTextConsole(string message)
         {
         }
@@ -84,7 +92,7 @@ namespace Desk.AutomatischerRechnungslauf.Service
             // shown in a console.
             if (!LicenseProvider.IsLicensed(out message))
             {
-                if (!Environment.GetCommandLineArgs()[0].EndsWith("mono-service.exe", StringComparison.OrdinalIgnoreCase))
+                if (UserInteractive)
                 {
                     Console.WriteLine(message);
                 }
@@ -100,7 +108,7 @@ namespace Desk.AutomatischerRechnungslauf.Service
                 Context.Log.Warning("MessageQueue not available");
             }
 
-            if (!Environment.GetCommandLineArgs()[0].EndsWith("mono-service.exe", StringComparison.OrdinalIgnoreCase))
+            if (UserInteractive)
             {
                 Console.Title = "Desk.AutomatischerRechnungslauf.Console";
                 // All arguments are joined and lowered, e.g. "--Run 5" becomes "--run 5", which

@@ -1,6 +1,8 @@
 using Desk.AutomatischerRechnungslauf.Core.Mail;
 using Desk.AutomatischerRechnungslauf.Core.Models;
 using Desk.AutomatischerRechnungslauf.Core.Plugins;
+using Desk.SageConnect.Core.Logging;
+using Desk.SageConnect.Core.Models;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -13,17 +15,12 @@ using Xunit;
 namespace Rechnungslauf.Tests
 {
     /// <summary>
-    /// The mail plug-in, loaded as the service loads it, sends over SMTP (Desk.MailSystem) to a server on 127.0.0.1.
+    /// The mail plug-in, loaded as the service loads it, and the suite's MailProvider send over SMTP (Desk.MailSystem) to a server on 127.0.0.1.
     /// </summary>
     public class Rechnungslauf_MailTests
     {
-        [Fact]
-        public void MailPlugin_SendsPdfOverSmtp()
+        private static Thread StartSmtpServer(TcpListener listener, StringBuilder dialogue)
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            var dialogue = new StringBuilder();
             var server = new Thread(() =>
             {
                 using (var client = listener.AcceptTcpClient())
@@ -45,6 +42,17 @@ namespace Rechnungslauf.Tests
                 }
             }) { IsBackground = true };
             server.Start();
+            return server;
+        }
+
+        [Fact]
+        public void MailPlugin_SendsPdfOverSmtp()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            var dialogue = new StringBuilder();
+            var server = StartSmtpServer(listener, dialogue);
 
             var pdf = Path.Combine(Path.GetTempPath(), $"Beleg_{Guid.NewGuid():N}.pdf");
             File.WriteAllText(pdf, "%PDF-1.4");
@@ -69,6 +77,29 @@ namespace Rechnungslauf.Tests
             Assert.Contains("Subject: Beleg 2026-17", text);
             Assert.Contains("text/html", text);
             Assert.Contains(Path.GetFileName(pdf), text);
+        }
+    
+        [Fact]
+        public void SuiteMailProvider_StringOverloadWithoutCc_ReachesTheServer()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            var dialogue = new StringBuilder();
+            var server = StartSmtpServer(listener, dialogue);
+            try
+            {
+                var settings = new GlobalMailSettings { Type = 1, SMTPServer = "127.0.0.1", SMTPPort = port, Sender = "connect@example.com" };
+                new Desk.SageConnect.Core.Provider.MailProvider(1, settings, null, LogProvider.DefaultLogger).SendMail("kunde@example.com", "", "Auftrag 17", "Text");
+                server.Join(5000);
+            }
+            finally
+            {
+                listener.Stop();
+            }
+
+            Assert.Contains("RCPT TO:<kunde@example.com>", dialogue.ToString());
+            Assert.Contains("Subject: Auftrag 17", dialogue.ToString());
         }
     }
 }

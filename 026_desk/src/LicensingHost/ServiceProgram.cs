@@ -39,9 +39,17 @@ namespace LicensingHost
             AppDomain.CurrentDomain.AssemblyResolve += (sender, e) => AssemblyProvider.AssemblyResolve(Context, e);
         }
 
+        /// <summary>
+        /// Environment.UserInteractive, and under Mono every start that is not mono-service's.
+        /// </summary>
+        private static bool UserInteractive
+        {
+            get { return Environment.UserInteractive || (Type.GetType("Mono.Runtime") != null && !Environment.GetCommandLineArgs()[0].EndsWith("mono-service.exe", StringComparison.OrdinalIgnoreCase)); }
+        }
+
         static void Main(string[] args)
         {
-            if (Environment.UserInteractive || !Environment.GetCommandLineArgs()[0].EndsWith("mono-service.exe", StringComparison.OrdinalIgnoreCase))
+            if (UserInteractive)
             {
                 Context = new ApplicationContext(new List<ILogger> { new ConsoleLogger() { Name = "SERVICE-CONSOLE" } });
 

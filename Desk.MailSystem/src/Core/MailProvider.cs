@@ -74,9 +74,9 @@ namespace Desk.MailSystem.Core
             {
                 Encoding encoding = string.IsNullOrEmpty(settings.Encoding) ? Encoding.UTF8 : Encoding.GetEncoding(settings.Encoding);
                 message.From = new MailAddress(settings.Sender, settings.DisplayName);
-                mail.Recipient.ForEach(a => message.To.Add(a));
-                mail.RecipientCc?.ForEach(a => message.CC.Add(a));
-                mail.RecipientBcc?.ForEach(a => message.Bcc.Add(a));
+                mail.Recipient.Where(a => !string.IsNullOrWhiteSpace(a)).ToList().ForEach(a => message.To.Add(a));
+                mail.RecipientCc?.Where(a => !string.IsNullOrWhiteSpace(a)).ToList().ForEach(a => message.CC.Add(a));
+                mail.RecipientBcc?.Where(a => !string.IsNullOrWhiteSpace(a)).ToList().ForEach(a => message.Bcc.Add(a));
                 message.Subject = mail.Subject;
                 message.SubjectEncoding = encoding;
                 message.Body = mail.Body;
@@ -110,7 +110,7 @@ namespace Desk.MailSystem.Core
                 .Build();
             AuthenticationResult token = app.AcquireTokenForClient(new[] { GRAPHSCOPE }).ExecuteAsync().GetAwaiter().GetResult();
 
-            Func<List<string>, object> recipients = list => (list ?? new List<string>()).Select(a => new { emailAddress = new { address = a } }).ToList();
+            Func<List<string>, object> recipients = list => (list ?? new List<string>()).Where(a => !string.IsNullOrWhiteSpace(a)).Select(a => new { emailAddress = new { address = a } }).ToList();
             var message = new
             {
                 message = new

@@ -26,13 +26,13 @@ namespace desk.LicensingSystem.Core.Provider
         public List<LizenzData> ReadLicenseData()
         {
             Log.Debug("Read LicenseData wird aufgerufen.");
-            ServiceConfiguration.CustomerId += "-LC";
+            var customerId = ServiceConfiguration.CustomerId + "-LC";
             Log.Debug($"LicensingURL: " + ServiceConfiguration.LicensingURL);
 
             FingerprintBuilder _Checksum = new FingerprintBuilder();
             _Checksum.AppendText("101");
             _Checksum.AppendText("Licensing");
-            _Checksum.AppendText(ServiceConfiguration.CustomerId);
+            _Checksum.AppendText(customerId);
             _Checksum.AppendText(ServiceConfiguration.Customer);
             _Checksum.AppendText(Properties.Resources.Value01);
             _Checksum.AppendText(ServiceConfiguration.System);
@@ -51,7 +51,7 @@ namespace desk.LicensingSystem.Core.Provider
                    "<soapenv:Body>" +
                       "<dev:GetData>" +
                          "<dev:request>" +
-                            "<des:CustomerId>" + ServiceConfiguration.CustomerId + "</des:CustomerId>" +
+                            "<des:CustomerId>" + customerId + "</des:CustomerId>" +
                             "<des:Customer>" + ServiceConfiguration.Customer + "</des:Customer>" +
                             "<des:Password>" + Properties.Resources.Value01 + "</des:Password>" +
                             "<des:System>" + ServiceConfiguration.System + "</des:System>" +
@@ -262,7 +262,7 @@ namespace desk.LicensingSystem.Core.Provider
             lURL = lURL.Replace("Licensing.asmx", "DeskInfoApp.Licensing/DeskLicensingSoap");
 
             Log.Debug("Check API-Verbindung wird aufgerufen.");
-            ServiceConfiguration.CustomerId += "-LC";
+            var customerId = ServiceConfiguration.CustomerId + "-LC";
             Log.Debug($"LicensingURL: " + lURL);
             var Client = new RestClient(lURL);
             var request = new RestRequest();
@@ -275,7 +275,7 @@ namespace desk.LicensingSystem.Core.Provider
                    "<soapenv:Body>" +
                       "<dev:TestApi>" +
                          "<dev:request>" +
-                            "<des:CustomerId>" + ServiceConfiguration.CustomerId + "</des:CustomerId>" +
+                            "<des:CustomerId>" + customerId + "</des:CustomerId>" +
                          "</dev:request>" +
                       "</dev:TestApi>" +
                    "</soapenv:Body>" +

@@ -6,25 +6,13 @@ namespace desk.LicensingSystem.Manager.Provider
 {
     /// <summary>
     /// The manager's login session: whether a manager password is stored (data) and whether it was
-    /// entered in this session (valid). The Can... properties feed the session buttons.
+    /// entered in this session (valid).
     /// </summary>
     public class SessionStore : IDisposable
     {
         private bool hasData;
 
         private bool isValid;
-
-        public bool CanCreateNew => !hasData;
-
-        public bool CanModifyPassword => isValid;
-
-        public bool CanSavePassword => isValid;
-
-        public bool CanDelete => isValid;
-
-        public bool CanActivate => hasData && !isValid;
-
-        public bool CanUpdate => true;
 
         public void Reload()
         {
