@@ -24,6 +24,11 @@ namespace Desk.MailSystem.Core
 
         private ILogger _logger;
 
+        /// <summary>
+        /// The given addresses without blank entries, as callers split their address strings.
+        /// </summary>
+        private static List<string> Addresses(List<string> list) => (list ?? new List<string>()).Where(a => !string.IsNullOrWhiteSpace(a)).ToList();
+
         #endregion
 
         public MailProvider(ISettingsProvider settingsProvider)
@@ -74,9 +79,9 @@ namespace Desk.MailSystem.Core
             {
                 Encoding encoding = string.IsNullOrEmpty(settings.Encoding) ? Encoding.UTF8 : Encoding.GetEncoding(settings.Encoding);
                 message.From = new MailAddress(settings.Sender, settings.DisplayName);
-                mail.Recipient.Where(a => !string.IsNullOrWhiteSpace(a)).ToList().ForEach(a => message.To.Add(a));
-                mail.RecipientCc?.Where(a => !string.IsNullOrWhiteSpace(a)).ToList().ForEach(a => message.CC.Add(a));
-                mail.RecipientBcc?.Where(a => !string.IsNullOrWhiteSpace(a)).ToList().ForEach(a => message.Bcc.Add(a));
+                Addresses(mail.Recipient).ForEach(a => message.To.Add(a));
+                Addresses(mail.RecipientCc).ForEach(a => message.CC.Add(a));
+                Addresses(mail.RecipientBcc).ForEach(a => message.Bcc.Add(a));
                 message.Subject = mail.Subject;
                 message.SubjectEncoding = encoding;
                 message.Body = mail.Body;
@@ -110,7 +115,7 @@ namespace Desk.MailSystem.Core
                 .Build();
             AuthenticationResult token = app.AcquireTokenForClient(new[] { GRAPHSCOPE }).ExecuteAsync().GetAwaiter().GetResult();
 
-            Func<List<string>, object> recipients = list => (list ?? new List<string>()).Where(a => !string.IsNullOrWhiteSpace(a)).Select(a => new { emailAddress = new { address = a } }).ToList();
+            Func<List<string>, object> recipients = list => Addresses(list).Select(a => new { emailAddress = new { address = a } }).ToList();
             var message = new
             {
                 message = new
