@@ -67,9 +67,9 @@ namespace Desk.AutomatischerRechnungslauf.Core.Database
 
     public override InvoiceCreationTask Save(InvoiceCreationTask data)
     {
-      // A task without a mandant is bound to the current one on save, so from then on it is no
+      // A new task without a mandant is bound to the current one on save, so from then on it is no
       // longer shared.
-      if (data.MandantId == 0)
+      if (data.MandantId == 0 && !Exists(data))
       {
         data.MandantId = _sageConnector.MandantId;
       }
@@ -78,11 +78,11 @@ namespace Desk.AutomatischerRechnungslauf.Core.Database
 
     protected override InvoiceCreationTask Insert(InvoiceCreationTask data)
     {
-      // The Id is kept and restored after the base insert, so the caller's Id survives whatever
-      // the base class assigns.
+      // The Id assigned by the base insert is taken over; the caller's Id is kept only if the
+      // base class assigns none.
       var id = data.Id;
-      base.Insert(data);
-      data.Id = id;
+      var inserted = base.Insert(data);
+      data.Id = inserted.Id > 0 ? inserted.Id : id;
       return data;
     }
 
