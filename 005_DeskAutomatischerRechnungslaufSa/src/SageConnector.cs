@@ -215,8 +215,8 @@ namespace Desk.AutomatischerRechnungslauf.SageConnector._90
                     return false;
                 }
 
-                beleg.Validate();
-                if (!calcSucc)
+                var valSucc = beleg.Validate();
+                if (!valSucc)
                 {
                     if (beleg.Errors.Count > 0)
                     {
