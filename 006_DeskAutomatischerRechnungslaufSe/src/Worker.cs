@@ -246,9 +246,10 @@ namespace Desk.AutomatischerRechnungslauf.Service
                 // straight away.
                 var thread = new Thread(() =>
                 {
-                    var sageConnector = App.Context.GetNewLoggedInSageConnector();
+                    Core.Sage.Contracts.ISageConnector sageConnector = null;
                     try
                     {
+                        sageConnector = App.Context.GetNewLoggedInSageConnector();
                         using (var scheduler = new Core.Service.ServiceScheduler(App.Context.Log, sageConnector))
                         {
                             scheduler.RunOnce();
@@ -261,7 +262,10 @@ namespace Desk.AutomatischerRechnungslauf.Service
                     finally
                     {
                         // Logs out even when the scheduler throws.
-                        sageConnector.Logout();
+                        if (sageConnector != null)
+                        {
+                            sageConnector.Logout();
+                        }
                     }
                 });
                 thread.Start();
