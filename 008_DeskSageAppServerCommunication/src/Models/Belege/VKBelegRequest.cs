@@ -17,8 +17,7 @@ namespace Desk.Sage.AppServer.Communication.Models.Belege
         public VKBelegRequest() { }
 
         /// <summary>
-        /// vkEinmalDebitorAdressNummer and vkTour are accepted but never assigned, so those
-        /// properties stay at 0 and null.
+        /// vkTour is accepted but never assigned, so that property stays null.
         /// </summary>
         public VKBelegRequest(
             string kennzeichen, 
@@ -72,6 +71,7 @@ namespace Desk.Sage.AppServer.Communication.Models.Belege
             // unchanged.
             A1AdressNummerNew = a1AdressNr;
             VKA0AdressNummer = vkA0AdressNummer;
+            VKEinmalDebitorAdressNummer = vkEinmalDebitorAdressNummer;
             RechnungAnsprechpartnerHandle = rechnungAnsprechpartnerHandle;
             Lieferwoche = lieferwoche;
             Speichermode = "2";
