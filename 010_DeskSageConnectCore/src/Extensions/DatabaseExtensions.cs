@@ -35,11 +35,11 @@ namespace Desk.SageConnect.Core.Extensions
 			// inserts.
 			if (data.ContainsKey(keyfield) && data[keyfield] != null && data[keyfield] is int)
 			{
-				var idVorhanden = connection.ExecuteScalar<int>($@"SELECT Top (1) [{keyfield}] FROM [{table}] WHERE [{keyfield}] = {data[keyfield]}");
+				var idVorhanden = connection.ExecuteScalar<int>($@"SELECT COUNT(*) FROM [{table}] WHERE [{keyfield}] = {data[keyfield]}");
 
 				// Updates only when a row with that key already exists. Otherwise the row is
 				// inserted.
-				if (idVorhanden == System.Convert.ToInt32(data[keyfield]))
+				if (idVorhanden > 0)
 				{
 					// Null values are left out, so an update never sets a column to NULL.
 					sql = $@"UPDATE [{table}] SET " + string.Join(", ", data.Where(kvp => kvp.Key != keyfield && kvp.Value != null).Select(kvp => $@"[{kvp.Key}] = @{kvp.Key}")) + $@" WHERE [{keyfield}] = @{keyfield}";
