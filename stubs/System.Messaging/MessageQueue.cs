@@ -13,8 +13,8 @@ namespace System.Messaging
 
     public enum MessageQueueAccessRights
     {
-        WriteMessage,
-        FullControl
+        ReceiveMessage,
+        WriteMessage
     }
 
     /// <summary>

@@ -33,9 +33,9 @@ namespace Desk.AutomatischerRechnungslauf.Core.Logging
                 // on non-English Windows.
                 SecurityIdentifier everyone = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
                 string username = everyone.Translate(typeof(NTAccount)).Value;
-                // Full control is granted only when the queue is created here; an existing queue
-                // keeps its permissions.
-                _messageQueue.SetPermissions(username, MessageQueueAccessRights.FullControl);
+                // Writing and receiving are granted only when the queue is created here; an existing
+                // queue keeps its permissions.
+                _messageQueue.SetPermissions(username, MessageQueueAccessRights.WriteMessage | MessageQueueAccessRights.ReceiveMessage);
             }
             else
             {

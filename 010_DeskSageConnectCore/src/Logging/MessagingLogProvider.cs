@@ -46,7 +46,7 @@ namespace Desk.SageConnect.Core.Logging
 				// because the account name depends on the Windows display language.
 				var sid = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
 				string everyone = sid.Translate(typeof(NTAccount)).Value;
-				_messageQueue.SetPermissions(everyone, MessageQueueAccessRights.FullControl);
+				_messageQueue.SetPermissions(everyone, MessageQueueAccessRights.WriteMessage | MessageQueueAccessRights.ReceiveMessage);
 			}
 			else
 			{
