@@ -38,6 +38,18 @@ namespace SageConnect.Tests
         }
 
         [Fact]
+        public void Load_IndentedNewFormat_KeepsConnections()
+        {
+            var folder = NewFolder();
+            File.WriteAllText(Path.Combine(folder, "Configuration.json"), "{\n  \"Version\": \"2\",\n  \"ClientConnections\": [ { \"Database\": \"OLDemo\", \"Password\": \"" + "geheim".EncryptString() + "\" } ]\n}");
+
+            var connection = Assert.Single(ServiceSettings.Load(folder).ClientConnections);
+
+            Assert.Equal(("OLDemo", "geheim"), (connection.Database, connection.Password));
+            Directory.Delete(folder, true);
+        }
+
+        [Fact]
         public void Load_OldFormat_BecomesOneActiveConnectionAndIsRewritten()
         {
             var folder = NewFolder();

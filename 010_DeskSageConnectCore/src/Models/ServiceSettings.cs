@@ -3,6 +3,7 @@ using Desk.SageConnect.Core.Contracts;
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Xml.Serialization;
 
 namespace Desk.SageConnect.Core.Models
@@ -39,9 +40,9 @@ namespace Desk.SageConnect.Core.Models
             {
                 string text = File.ReadAllText(file);
 
-                // This is a raw text match, so it only recognises compact JSON with no whitespace
-                // around the colon; any other layout falls through to the old-format conversion.
-                if (text.Contains("\"Version\":\"2\""))
+                // This is a raw text match that allows whitespace around the colon; files without
+                // the version marker fall through to the old-format conversion.
+                if (Regex.IsMatch(text, "\"Version\"\\s*:\\s*\"2\""))
                 {
                     ServiceSettings _settings = file.DeserializeFileJson<ServiceSettings>();
 
