@@ -32,5 +32,18 @@ namespace SageConnect.Tests
             Assert.Equal("c", File.ReadAllText(Path.Combine(archiv, "export.xml")));
             Directory.Delete(root, true);
         }
+
+        [Fact]
+        public void Execute_OnTheArchiveFolder_KeepsItsFiles()
+        {
+            var archiv = Path.Combine(Path.GetTempPath(), "Core_Archiv_" + Path.GetRandomFileName());
+            Directory.CreateDirectory(archiv);
+            File.WriteAllText(Path.Combine(archiv, "export.xml"), "c");
+
+            ArchivProvider.Create(new PluginSettings { ArchivDirectory = archiv, ArchivDays = 5 }, LogProvider.DefaultLogger).Execute(archiv);
+
+            Assert.True(File.Exists(Path.Combine(archiv, "export.xml")));
+            Directory.Delete(archiv, true);
+        }
     }
 }

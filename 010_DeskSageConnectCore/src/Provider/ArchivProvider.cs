@@ -24,6 +24,7 @@ namespace Desk.SageConnect.Core.Provider
         {
             Log.Debug("Archiviere: " + path);
             MoveDirectoryToArchiv(path);
+            if (path == _settings.ArchivDirectory) return;
             Directory.GetFiles(path).ToList().ForEach(f => File.Delete(f));
         }
 
@@ -31,7 +32,7 @@ namespace Desk.SageConnect.Core.Provider
         {
             Log.Debug($"Archiviere: " + file);
             MoveFileToArchiv(file);
-            if (File.Exists(file))
+            if (File.Exists(file) && (string.IsNullOrWhiteSpace(_settings.ArchivDirectory) || Path.GetDirectoryName(file) != _settings.ArchivDirectory))
             {
                 File.Delete(file);
             }
