@@ -425,9 +425,9 @@ namespace Desk.SageConnect.Core.Provider
             }
             foreach (DBField field in provider.GetOrderAddressBillingField().Where(u => !u.Column.StartsWith("USER_")))
             {
-                if (field.MaxLength != null && field.MaxLength > 0 && Anschrift[field.Column] != null)
-                    if (Anschrift[field.Column].ToString().Length > field.MaxLength)
-                        Anschrift[field.Column] = Anschrift[field.Column].ToString().Substring(0, field.MaxLength ?? 0);
+                if (field.MaxLength != null && field.MaxLength > 0 && RechnungsAnschrift[field.Column] != null)
+                    if (RechnungsAnschrift[field.Column].ToString().Length > field.MaxLength)
+                        RechnungsAnschrift[field.Column] = RechnungsAnschrift[field.Column].ToString().Substring(0, field.MaxLength ?? 0);
             }
         }
 
