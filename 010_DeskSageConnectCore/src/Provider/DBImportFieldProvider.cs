@@ -2,6 +2,7 @@ using Desk.Essentials;
 using Desk.SageConnect.Core.Contracts;
 using Desk.SageConnect.Core.Models;
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using Desk.SageConnect.Core.Logging;
@@ -15,8 +16,8 @@ namespace Desk.SageConnect.Core.Provider
     public class DBImportFieldProvider : FrameworkProvider
     {
         /// <summary>
-        /// Static caches, each filled once per process. Later calls get the cached list even when
-        /// they pass a different allFields or entrytype.
+        /// Static caches, each filled once per process for each table, allFields and entrytype.
+        /// The single fields hold the list last returned for their table.
         /// </summary>
         private static List<DBField> OrderFields;
         private static List<DBField> OrderAddressFields;
@@ -24,6 +25,7 @@ namespace Desk.SageConnect.Core.Provider
         private static List<DBField> OrderAddressDeliveryFields;
         private static List<DBField> OrderCustomerFields;
         private static List<DBField> OrderPositionFields;
+        private static readonly ConcurrentDictionary<string, List<DBField>> FieldCache = new ConcurrentDictionary<string, List<DBField>>();
 
         public DBImportFieldProvider(IFramework framework, ILogProvider log)
             : base(framework, log)
@@ -31,14 +33,15 @@ namespace Desk.SageConnect.Core.Provider
         }
 
         /// <summary>
-        /// Loads only while the cache is null, so an empty list stays cached. Virtual user fields
+        /// Loads only while no list is cached for these arguments, so an empty list stays cached. Virtual user fields
         /// are appended only for the order and order position tables. They come from the purchase
         /// (EK) or sales (VK) document table depending on entrytype, and EntryType.None appends
         /// none.
         /// </summary>
         private List<DBField> LoadFields(string name, ref List<DBField> dBFields, bool allFields = false, EntryType entrytype = EntryType.None)
         {
-            if (dBFields == null)
+            var key = name + "|" + allFields + "|" + entrytype;
+            if (!FieldCache.TryGetValue(key, out dBFields))
             {
                 this.Log.Debug("[DBFieldProvider]: Load " + name);
                 // With allFields the listed key and bookkeeping columns are included; otherwise
@@ -70,6 +73,8 @@ namespace Desk.SageConnect.Core.Provider
 
                         break;
                 }
+
+                FieldCache[key] = dBFields;
             }
 
             return dBFields;
