@@ -18,7 +18,7 @@ namespace Desk.SageConnect.Core.Provider
 	{
 		#region INSTANCE
 
-		private const bool OVERRIDEMAILS = true;
+		private const bool OVERRIDEMAILS = false;
 		private static string OVERRIDEAR
 		{
 			get
@@ -243,7 +243,7 @@ WHERE Z.Adresse = {adressId} AND Z.Typ = {Convert.ToInt32(type)} AND Z.Mandant =
 					foreach (var row in data.AsEnumerable())
 					{
 						var mailAdress = row.Field<String>("EMail");
-						mailAdress = OVERRIDEAR;
+						if (OVERRIDEMAILS) { mailAdress = OVERRIDEAR; }
 						if (!String.IsNullOrWhiteSpace(mailAdress) && !mail.To.Contains(mailAdress))
 						{
 							mail.To.Add(mailAdress);
@@ -268,7 +268,7 @@ WHERE Z.Adresse = {adressId} AND Z.TypBelegart = {Convert.ToInt32(type)} AND Z.M
 					foreach (var row in data.AsEnumerable())
 					{
 						var email = row.Field<String>("EMail");
-						email = OVERRIDEAR;
+						if (OVERRIDEMAILS) { email = OVERRIDEAR; }
 						if (!string.IsNullOrWhiteSpace(email))
 						{
 							if (row.Field<Int16>("EMailAn") == -1)
@@ -334,9 +334,9 @@ ORDER BY [Benutzer] DESC
 					var emailCc = row.Field<string>("EMailCc");
 					var emailBcc = row.Field<string>("EMailBcc");
 
-					if (!string.IsNullOrEmpty(emailAn)) { emailAn = OVERRIDEAR; }
-					if (!string.IsNullOrEmpty(emailCc)) { emailCc = OVERRIDEAR; }
-					if (!string.IsNullOrEmpty(emailBcc)) { emailBcc = OVERRIDEAR; }
+					if (OVERRIDEMAILS && !string.IsNullOrEmpty(emailAn)) { emailAn = OVERRIDEAR; }
+					if (OVERRIDEMAILS && !string.IsNullOrEmpty(emailCc)) { emailCc = OVERRIDEAR; }
+					if (OVERRIDEMAILS && !string.IsNullOrEmpty(emailBcc)) { emailBcc = OVERRIDEAR; }
 
 					if (!string.IsNullOrEmpty(emailAn) && !mail.To.Contains(emailAn))
 					{
