@@ -65,6 +65,11 @@ namespace Desk.SageConnect.Core.Provider
             Log.Debug("Starte sftp upload...");
             try
             {
+                if (_settings.FTPPort <= 0)
+                {
+                    _settings.FTPPort = 22;
+                }
+
                 using (SftpClient client = new SftpClient(_settings.FTPServer, _settings.FTPPort, _settings.FTPUserName, _settings.FTPPassword))
                 {
                     client.Connect();
@@ -194,6 +199,11 @@ namespace Desk.SageConnect.Core.Provider
             Log.Debug("Starte sftp upload...");
             try
             {
+                if (_settings.FTPPort <= 0)
+                {
+                    _settings.FTPPort = 22;
+                }
+
                 using (SftpClient client = new SftpClient(_settings.FTPServer, _settings.FTPPort, _settings.FTPUserName, _settings.FTPPassword))
                 {
                     client.Connect();
