@@ -20,6 +20,7 @@ namespace SageConnect.Tests
                 .CreateFileName(data, "Beleg_{field:Kopf.Belegnummer}_{date:yyyy}{field:Kopf.Fehlt}.xml");
 
             Assert.Equal($"Beleg_4711_{DateTime.Now:yyyy}.xml", name);
+            Assert.Equal("Beleg_4711", FileNameCreator.Create(LogProvider.DefaultLogger).CreateFileName(data, "Beleg_{field:Kopf.Belegnummer}"));
         }
 
         [Fact]

@@ -47,12 +47,15 @@ namespace Desk.SageConnect.Core.Provider
                 return ReturnEmptyAndShowError("Belegdaten Tabellen sind leer. Dateiname kann nicht erstellt werden.");
             }
 
-            // Everything after the last dot becomes the extension. For example,
-            // "Beleg_{field:Kopf.Nr}.xml" gives ".xml", and the rest, "Beleg_{field:Kopf.Nr}", is
-            // what gets scanned for placeholders.
-            string extension = $".{format.Split('.').Last()}";
+            // Everything after the last dot becomes the extension, if that dot follows the last
+            // placeholder. For example, "Beleg_{field:Kopf.Nr}.xml" gives ".xml", and the rest,
+            // "Beleg_{field:Kopf.Nr}", is what gets scanned for placeholders.
+            string extension = format.LastIndexOf('.') > format.LastIndexOf('}') ? $".{format.Split('.').Last()}" : string.Empty;
             // Replace removes every occurrence of the extension text, not only the one at the end.
-            format = format.Replace(extension, "");
+            if (extension.Length > 0)
+            {
+                format = format.Replace(extension, "");
+            }
 
             // Each "{...}" match, braces included, is one placeholder. A placeholder that occurs
             // twice is listed twice, but the first Replace already fills both.
@@ -83,7 +86,7 @@ namespace Desk.SageConnect.Core.Provider
             {
                 if (type.ToLower() == "date") // Variable tatsächliches Datum (Belegdatum könnte im Dialog geändert werden, tatsächliches Datum ist maßgeblich)
                 {
-                    if (!string.IsNullOrWhiteSpace(param))
+                    if (!string.IsNullOrWhiteSpace(param) && param.ToLower() != "date")
                     {
                         return DateTime.Now.ToString(param);
                     }
