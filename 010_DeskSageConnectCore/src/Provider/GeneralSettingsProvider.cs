@@ -67,8 +67,8 @@ namespace Desk.SageConnect.Core.Provider
 
         public bool Delete(int taskId)
         {
-            var paras = new Dictionary<string, object> { { "@TaskId", taskId } };
-            string query = "DELETE FROM [DDGSC_GeneralSettings] WHERE [TaskId] = @TaskId";
+            var paras = new Dictionary<string, object> { { "@TaskId", taskId }, { "@Mandant", this._mandant } };
+            string query = "DELETE FROM [DDGSC_GeneralSettings] WHERE [TaskId] = @TaskId AND [Mandant] = @Mandant";
             using (IDbConnection conn = this.Framework.CreateConnection())
             {
                 return conn.ExecuteSQL(query, paras);
