@@ -38,6 +38,20 @@ namespace SageConnect.Tests
         }
 
         [Fact]
+        public void UploadFile_UnderItsOwnName_ArrivesInTheFolder()
+        {
+            var target = NewFolder();
+            var source = Path.Combine(NewFolder(), "Export.csv");
+            File.WriteAllText(source, "neu");
+
+            LocalFileProvider.Create(1, new PluginSettings { LocalDirectory = target }, new Core_TestFramework(), LogProvider.DefaultLogger).UploadFile(source);
+
+            Assert.Equal("neu", File.ReadAllText(Path.Combine(target, "Export.csv")));
+            Directory.Delete(target, true);
+            Directory.Delete(Path.GetDirectoryName(source), true);
+        }
+
+        [Fact]
         public void DownloadAllFiles_MovesOnlyFilesMatchingTheFilterIntoTheTaskFolder()
         {
             var source = NewFolder();

@@ -54,12 +54,12 @@ namespace Desk.SageConnect.Core.Provider
 			if (File.Exists(source)) { File.Delete(source); }
 			File.Copy(filename, source);
 			Log.Debug("Bennen Datei um");
-			if (File.Exists(destination))
+			if (File.Exists(destination) && !string.Equals(source, destination, StringComparison.OrdinalIgnoreCase))
 			{
 				Log.Warning($"Datei: '{destination}' bereits vorhanden. Datei wird gelöscht.");
 				File.Delete(destination);
 			}
-			File.Move(source, destination);
+			if (!string.Equals(source, destination, StringComparison.OrdinalIgnoreCase)) { File.Move(source, destination); }
 			
 			// Statistics errors are swallowed so that counting never makes a finished upload fail.
 			try { StatisticsProvider.Create(Framework.SageCustomerId, this.ClientId).Add(DateTime.Now, "Local", "Upload", 1); } catch (Exception) { }
