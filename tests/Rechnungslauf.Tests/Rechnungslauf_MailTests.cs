@@ -101,5 +101,17 @@ namespace Rechnungslauf.Tests
             Assert.Contains("RCPT TO:<kunde@example.com>", dialogue.ToString());
             Assert.Contains("Subject: Auftrag 17", dialogue.ToString());
         }
+
+        [Fact]
+        public void SuiteMailProvider_ServerUnreachable_Throws()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            var settings = new GlobalMailSettings { Type = 1, SMTPServer = "127.0.0.1", SMTPPort = port, Sender = "connect@example.com" };
+
+            Assert.ThrowsAny<Exception>(() => new Desk.SageConnect.Core.Provider.MailProvider(1, settings, null, LogProvider.DefaultLogger).SendMail("kunde@example.com", "", "Auftrag 17", "Text"));
+        }
     }
 }

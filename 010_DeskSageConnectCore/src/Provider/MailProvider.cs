@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.ExceptionServices;
 using System.Text;
 using System.Threading;
 
@@ -214,7 +215,7 @@ namespace Desk.SageConnect.Core.Provider
         private void SendMail(IMail mail)
         {
             // When Synchronizer is true the mail goes out on a separate thread while this thread
-            // polls until it ends. A failure is then only logged and never rethrown to the caller.
+            // polls until it ends. A failure is then logged and rethrown to the caller.
             // When it is false, an exception from the send reaches the caller directly.
             if (Synchronizer)
             {
@@ -253,6 +254,7 @@ namespace Desk.SageConnect.Core.Provider
                     // Holds the exception the worker caught. If the send failed, this is the
                     // cause.
                     Log.Error(_async_Exception);
+                    ExceptionDispatchInfo.Capture(_async_Exception).Throw();
                 }
             }
             else
