@@ -53,11 +53,13 @@ namespace Desk.SageConnect.Core.Provider
 
                             if (line.Trim().ToLower().StartsWith("/***"))
                             {
+                                oneQuery += Environment.NewLine;
                                 continue;
                             }
 
                             if (string.IsNullOrWhiteSpace(line.Trim()))
                             {
+                                oneQuery += Environment.NewLine;
                                 continue;
                             }
 
