@@ -239,10 +239,12 @@ namespace Desk.SageConnect.Core.Provider
                                   END");
                 }
                 Log.Warning("Aktualisiere Tabelle DDGSC_RestServiceSettings");
-                // This block has no existence check. Settings is copied into Settings2, dropped
+                // This block runs only while the Route column is missing. Settings is copied into Settings2, dropped
                 // and renamed back, so the column ends up as nvarchar(MAX) NULL after the new
                 // Route, Method, PluginId and Info columns. Row data is carried over by the
                 // UPDATE.
+                if (!c.FieldExists("DDGSC_RESTServiceSettings", "Route"))
+                {
                 c.ExecuteScript(@"ALTER TABLE [DDGSC_RESTServiceSettings] ADD [Route] nvarchar(250) NULL;
                                    GO
                                    ALTER TABLE [DDGSC_RESTServiceSettings] ADD [Method] int NULL; 
@@ -258,6 +260,7 @@ namespace Desk.SageConnect.Core.Provider
                                    ALTER TABLE [DDGSC_RESTServiceSettings] DROP COLUMN [Settings]
                                    GO
                                    EXEC sp_rename 'dbo.DDGSC_RESTServiceSettings.Settings2', 'Settings', 'COLUMN';");
+                }
 
                 // The Method values are set for all rows of each Type before the per-row loops, so
                 // rows whose JSON fails to parse still get a Method.
@@ -267,7 +270,7 @@ namespace Desk.SageConnect.Core.Provider
                 // Type 1 rows take their plugin id from the JSON field Type. Only for Type 3 with
                 // a non-empty PluginId is the inner Settings string unwrapped and stored.
                 // Otherwise the stored JSON is kept as it is.
-                using (var d = c.GetQueryData("SELECT [ID], [Settings] FROM [DDGSC_RESTServiceSettings] WHERE [Type] = 1"))
+                using (var d = c.GetQueryData("SELECT [ID], [Settings] FROM [DDGSC_RESTServiceSettings] WHERE [Type] = 1 AND [PluginId] IS NULL"))
                 {
                     if (d.AsEnumerable().Any())
                     {
@@ -331,7 +334,7 @@ namespace Desk.SageConnect.Core.Provider
 
                 // Type 2 rows are keyed on ImportType instead. An ImportType that is not set in
                 // the JSON stays 0, so it gets the first plugin id.
-                using (var e = c.GetQueryData("SELECT [ID], [Settings] FROM [DDGSC_RESTServiceSettings] WHERE [Type] = 2"))
+                using (var e = c.GetQueryData("SELECT [ID], [Settings] FROM [DDGSC_RESTServiceSettings] WHERE [Type] = 2 AND [PluginId] IS NULL"))
                 {
                     if (e.AsEnumerable().Any())
                     {
