@@ -33,6 +33,7 @@ namespace Desk.SageConnect.Core.Rest
         }
 
         private static Dictionary<short, List<RESTCustomer>> _basiccustomer;
+        private static readonly object _basiccustomerLock = new object();
 
         public virtual List<Grapevine.Shared.HttpMethod> AllowedMethods { get { return new List<Grapevine.Shared.HttpMethod>() { Grapevine.Shared.HttpMethod.GET }; } }
         public ISageConnectRESTUserAuthentication CurrentUser { get { return _currentUser; } }
@@ -40,12 +41,15 @@ namespace Desk.SageConnect.Core.Rest
 
         public virtual bool Authenticate()
         {
-            if(_basiccustomer == null)
-                _basiccustomer = new Dictionary<short, List<RESTCustomer>>();
-            if (!_basiccustomer.ContainsKey(_framework.MandantId))
+            lock (_basiccustomerLock)
             {
-                RestDatabaseProvider store = new RestDatabaseProvider(_framework);
-                _basiccustomer.Add(_framework.MandantId, store.GetAllCustomers());
+                if(_basiccustomer == null)
+                    _basiccustomer = new Dictionary<short, List<RESTCustomer>>();
+                if (!_basiccustomer.ContainsKey(_framework.MandantId))
+                {
+                    RestDatabaseProvider store = new RestDatabaseProvider(_framework);
+                    _basiccustomer.Add(_framework.MandantId, store.GetAllCustomers());
+                }
             }
             var users = GetCustomer();
             if (users == null)
@@ -62,7 +66,7 @@ namespace Desk.SageConnect.Core.Rest
                 if (_context.Request == null) return new RESTCustomer() { Designation = "Unknown" };
                 if (_context.Request.Headers == null) return new RESTCustomer() { Designation = "Unknown" };
                 if (!_context.Request.Headers.HasKeys()) return new RESTCustomer() { Designation = "Unknown" };
-                if (!_context.Request.Headers.AllKeys.Any(k => k == "Authorization")) return new RESTCustomer() { Designation = "Unknown" };
+                if (!_context.Request.Headers.AllKeys.Any(k => string.Equals(k, "Authorization", StringComparison.OrdinalIgnoreCase))) return new RESTCustomer() { Designation = "Unknown" };
                 var auth = _context.Request.Headers["Authorization"];
                 if (string.IsNullOrWhiteSpace(auth)) return new RESTCustomer() { Designation = "Unknown" };
                 if (!auth.StartsWith("Basic ")) return new RESTCustomer() { Designation = "Unknown" };
