@@ -92,10 +92,12 @@ namespace Desk.SageConnect.Core
                 case SageDataType.KHKMoney:
                     CultureInfo moneyCulture = new CultureInfo(c);
                     NumberStyles moneyStyle = NumberStyles.Any;
-                    // Dots become commas before parsing, so with de-DE "12.5" is read as 12.5. The
+                    // With a comma decimal culture and no comma in the text, dots become commas
+                    // before parsing, so with de-DE "12.5" is read as 12.5. The
                     // result is rounded to 4 places with Math.Round's default to-even rule, e.g.
                     // 1.23445 gives 1.2344.
-                    if (Decimal.TryParse(value.Replace('.', ','), moneyStyle, moneyCulture, out var val))
+                    string moneyText = moneyCulture.NumberFormat.NumberDecimalSeparator == "," && !value.Contains(",") ? value.Replace('.', ',') : value;
+                    if (Decimal.TryParse(moneyText, moneyStyle, moneyCulture, out var val))
                     {
                         return Math.Round(val, 4);
                     }
