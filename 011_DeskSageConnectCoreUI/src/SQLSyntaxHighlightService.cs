@@ -21,7 +21,7 @@ namespace Desk.SageConnect.Core.UI
         /// A doubled quote counts as part of the string, so 'it''s' is one token.
         /// </summary>
         private Regex _quotedString = new Regex("'([^']|'')*'");
-        private Regex _commentedString = new Regex(@"(/\*([^*]|[\r\n]|(\*+([^*/]|[\r\n])))*\*+/)");
+        private Regex _commentedString = new Regex(@"(/\*[^*]*\*+([^*/][^*]*\*+)*/)");
         private Regex _keywordsB;
         private Regex _keywordsG;
         private Regex _keywordsS;
