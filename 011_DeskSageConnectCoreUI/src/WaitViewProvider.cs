@@ -77,7 +77,7 @@ namespace Desk.SageConnect.Core.UI
 
         public void ShowSplashScreen(Form autoCloseOnShoForm, string overridename = null, string overrideversion = null)
         {
-            ShowAutoCloseSplashScreen(_parent, overridename, overrideversion);
+            ShowAutoCloseSplashScreen(autoCloseOnShoForm ?? _parent, overridename, overrideversion);
         }
 
 
