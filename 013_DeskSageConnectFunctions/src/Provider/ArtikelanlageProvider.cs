@@ -175,6 +175,8 @@ namespace Desk.SageConnect.Functions.Provider
                     // so the row stays with the current Mandant.
                     if (field.Key.ToLower() == "mandant")
                         this.Log.Error("Mandant kann nicht überschrieben werden.");
+                    else if (isUpdate && (field.Key.ToLower() == "artikelnummer" || field.Key.ToLower() == "auspraegungid"))
+                        this.Log.Error($"Schlüsselfeld kann nicht überschrieben werden: {field.Key}");
                     else if (!IsValidFieldName(field.Key))
                         this.Log.Error($"Ungültiger Feldname: {field.Key}");
                     else
@@ -195,6 +197,8 @@ namespace Desk.SageConnect.Functions.Provider
                 {
                     if (field.Key.ToLower() == "mandant")
                         this.Log.Error("Mandant kann nicht überschrieben werden.");
+                    else if (isUpdate && (field.Key.ToLower() == "artikelnummer" || field.Key.ToLower() == "auspraegungid"))
+                        this.Log.Error($"Schlüsselfeld kann nicht überschrieben werden: {field.Key}");
                     else if (!IsValidFieldName(field.Key))
                         this.Log.Error($"Ungültiger Feldname: {field.Key}");
                     else
