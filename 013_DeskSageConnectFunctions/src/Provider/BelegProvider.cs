@@ -596,7 +596,7 @@ VALUES
       FROM KHKZuschlagsarten WITH(ReadUncommitted) 
       INNER JOIN KHKArtikel WITH(ReadUncommitted) ON (KHKZuschlagsarten.Artikelnummer=KHKArtikel.Artikelnummer AND KHKZuschlagsarten.Mandant=KHKArtikel.Mandant)  
       LEFT JOIN KHKBesteuerungsarten WITH(ReadUncommitted) ON KHKARtikel.Besteuerungsart = KHKBesteuerungsarten.Nummer  
-      WHERE KHKZuschlagsarten.ZuschlagID = @zuschlagID";
+      WHERE KHKZuschlagsarten.ZuschlagID = @zuschlagID AND KHKZuschlagsarten.Mandant = @mandantID{(string.IsNullOrEmpty(zusatzWhere) ? string.Empty : " AND KHKZuschlagsarten." + zusatzWhere)}";
             Sagede.OfficeLine.Data.IGenericCommand genericCommand = mandant.MainDevice.GenericConnection.CreateSqlStringCommand(text, true);
             genericCommand.AppendInParameter("mandantID", typeof(short), mandant.Id);
             genericCommand.AppendInParameter("zuschlagID", typeof(int), ZuschlagID);
