@@ -98,8 +98,8 @@ namespace Desk.SageConnect.Functions.Provider
                 var files = new Dictionary<string, string>();
 
                 string tempDirectory = CreateTempDirectory();
-                // Only 4100 is kept; every other entry type is printed as 4000.
-                var erfassungstyp = (int)documentData.EntryType == 4100 ? 4100 : 4000;
+                // Only 4000 is kept; every other entry type is printed as 4100.
+                var erfassungstyp = (int)documentData.EntryType == 4000 ? 4000 : 4100;
                 var reports = ReportDataByBelID((int)documentData.DocumentId, documentData.EntryType);
                 foreach (var report in reports)
                 {
