@@ -383,7 +383,7 @@ namespace Desk.SageConnect.Functions.Provider
 
                 if(string.IsNullOrEmpty(GetFieldObjectAsString(fieldsKontokorrent, "Rechnungsempfaenger")))
                 {
-                    fieldsKontokorrent["Rechnungsempfaenger"] = kto;
+                    valuesKontenkorrent["Rechnungsempfaenger"] = ktoNr;
                 }
             }
 
