@@ -123,9 +123,23 @@ namespace Desk.SageConnect.Liveupdate
             }
             catch (Exception ex)
             {
-                // Any unexpected error is logged and the window waits for a key instead of
-                // closing.
+                // Any unexpected error is logged, the stopped services are started again and the
+                // window waits for a key instead of closing.
                 _log.Critical(ex);
+                if (_servicesstopt != null)
+                {
+                    foreach (var s in _servicesstopt)
+                    {
+                        try
+                        {
+                            StartService(s);
+                        }
+                        catch (Exception startex)
+                        {
+                            _log.Error(startex);
+                        }
+                    }
+                }
                 _log.Info("Bitte drücken Sie eine fast beliebige Taste zum schließen.");
                 Console.ReadKey();
             }
@@ -230,8 +244,9 @@ namespace Desk.SageConnect.Liveupdate
         {
             _log.Info("Stoppe Dienst: " + servicename);
             var service = ServiceController.GetServices().First(serviceController => serviceController.ServiceName.Equals(servicename));
-            // ServiceController.Stop returns without waiting for the Stopped state.
+            // Waits for the Stopped state, so the service no longer holds its files.
             service.Stop();
+            service.WaitForStatus(ServiceControllerStatus.Stopped);
         }
 
         private static void StartService(string servicename)
