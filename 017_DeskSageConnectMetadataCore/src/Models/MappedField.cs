@@ -40,7 +40,7 @@ namespace Desk.SageConnect.Metadata.Core.Models
         {
             if (value == null || string.IsNullOrWhiteSpace(value.ToString()))
             {
-                SetFreeFieldName(Table, Field);
+                SetFreeFieldName(Table, Column);
             }
             else
             {
