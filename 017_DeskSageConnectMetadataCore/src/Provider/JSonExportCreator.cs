@@ -41,18 +41,22 @@ namespace Desk.SageConnect.Metadata.Core.Provider
                 var datacopy = settings.Data.Select(c => c.Copy()).ToList();
                 // The header row, namespaces and attributes are switched off so that the XML turns
                 // into plain JSON properties with no namespace prefixes or "@" keys.
-                settings.XMLSettingsContainer.WithHeaderRow = false;
-                settings.XMLSettingsContainer.Namespaces = new List<XMLNamespace>();
-                settings.Data.ForEach(d => d.IsAttribute = false);
-
-                var xml = XMLExportCreator.Create(_variablen).Parse(settings, data);
                 XmlDocument doc = new XmlDocument();
-                doc.LoadXml(xml);
+                try
+                {
+                    settings.XMLSettingsContainer.WithHeaderRow = false;
+                    settings.XMLSettingsContainer.Namespaces = new List<XMLNamespace>();
+                    settings.Data.ForEach(d => d.IsAttribute = false);
 
-                // Restores the caller's settings. If XML generation throws, this line is skipped
-                // and the settings stay changed.
-                settings.XMLSettingsContainer = settingsHelp as XMLSettingsContainer;
-                settings.Data = datacopy;
+                    var xml = XMLExportCreator.Create(_variablen).Parse(settings, data);
+                    doc.LoadXml(xml);
+                }
+                finally
+                {
+                    // Restores the caller's settings, also when XML generation throws.
+                    settings.XMLSettingsContainer = settingsHelp as XMLSettingsContainer;
+                    settings.Data = datacopy;
+                }
 
                 // The XML-to-JSON text is parsed again and re-serialized so the result is indented
                 // by ToString.
