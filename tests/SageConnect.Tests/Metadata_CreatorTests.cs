@@ -89,6 +89,26 @@ namespace SageConnect.Tests
         }
 
         [Fact]
+        public void XMLExportCreator_NestedRowsGetOwnElementsInTheDefaultNamespace()
+        {
+            var mapping = ExportMapping();
+            mapping.Data.Add(new MappedField { Id = 5, ParentId = 1, Field = "Pos", Table = "Pos" });
+            mapping.Data.Add(new MappedField { Id = 6, ParentId = 5, Field = "Art", Table = "Pos", Column = "Art" });
+            mapping.XMLSettingsContainer.Namespaces.Add(new XMLNamespace { Key = "", Value = "urn:auftrag" });
+            var data = ExportData();
+            var pos = data.Tables.Add("Pos");
+            pos.Columns.Add("Art");
+            pos.Rows.Add("X");
+            pos.Rows.Add("Y");
+
+            var xml = XMLExportCreator.Create(null).Parse(mapping, data);
+
+            XNamespace ns = "urn:auftrag";
+            var order = XDocument.Parse(xml).Root.Elements(ns + "Order").First();
+            Assert.Equal(new[] { "X", "Y" }, order.Elements(ns + "Pos").Select(p => (string)p.Element(ns + "Art")));
+        }
+
+        [Fact]
         public void JSonExportCreator_WritesRowsAndRestoresMapping()
         {
             var mapping = ExportMapping();

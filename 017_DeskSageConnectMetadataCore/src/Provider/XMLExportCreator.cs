@@ -78,6 +78,13 @@ namespace Desk.SageConnect.Metadata.Core.Provider
                     }
                 }
 
+                // Elements without a namespace of their own belong to the default namespace that the
+                // outermost element declares.
+                if (_namspaces.ContainsKey(string.Empty))
+                {
+                    xDoc.Descendants().Where(e => e.Name.Namespace == XNamespace.None).ToList().ForEach(e => e.Name = _namspaces[string.Empty] + e.Name.LocalName);
+                }
+
                 // XDocument.ToString never emits the declaration, so it is prepended by hand when
                 // the header row is wanted.
                 if (settings.XMLSettingsContainer.WithHeaderRow)
@@ -132,7 +139,7 @@ namespace Desk.SageConnect.Metadata.Core.Provider
                     {
                         if (string.IsNullOrWhiteSpace(item.Key))
                         {
-                            attributeToAdd.Add(new XAttribute("Xmlns", item.Value));
+                            attributeToAdd.Add(new XAttribute("xmlns", item.Value));
                         }
                         else
                         {
@@ -178,7 +185,7 @@ namespace Desk.SageConnect.Metadata.Core.Provider
                     {
                         if (string.IsNullOrWhiteSpace(item.Key))
                         {
-                            attributeToAdd.Add(new XAttribute("Xmlns", item.Value));
+                            attributeToAdd.Add(new XAttribute("xmlns", item.Value));
                         }
                         else
                         {
@@ -261,12 +268,13 @@ namespace Desk.SageConnect.Metadata.Core.Provider
             }
 
 
-            // When the container itself has the row's name, every row writes into that same
-            // element instead of getting its own.
+            // When the container itself has the row's name, the first row writes into that
+            // element and later rows get their own sibling elements after it.
+            XElement last = null;
             foreach (var row in from DataRow r in data.Tables[parentfield.Table].Rows select r)
             {
                 XElement relement = null;
-                if (lelement.Name == parentfield.Field)
+                if (lelement.Name == parentfield.Field && last == null)
                 {
                     relement = lelement;
                 }
@@ -274,8 +282,17 @@ namespace Desk.SageConnect.Metadata.Core.Provider
                 if (relement == null)
                 {
                     relement = new XElement(parentfield.Field);
-                    lelement.Add(relement);
+                    if (lelement.Name == parentfield.Field)
+                    {
+                        last.AddAfterSelf(relement);
+                    }
+                    else
+                    {
+                        lelement.Add(relement);
+                    }
                 }
+
+                last = relement;
 
                 AddChildData(allData, parentfield, relement, row, data);
             }
