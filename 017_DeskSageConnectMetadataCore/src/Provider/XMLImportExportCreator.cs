@@ -68,7 +68,7 @@ namespace Desk.SageConnect.Metadata.Core.Provider
                                     // Attributes become children of their element.
                                     if (!attr.Name.StartsWith("xmlns")
                                     && !attr.Name.Contains(":")
-                                    && !result.Any(x => x.ParentId == tempID && x.Field == attr.Name)
+                                    && !result.Any(x => x.ParentId == newparentid && x.Field == attr.Name)
                                     && !attr.Name.StartsWith("#"))
                                     {
                                         result.Add(new MappedField() { Field = attr.LocalName, ParentId = newparentid, Id = result.Count + 1 });
