@@ -21,6 +21,8 @@ namespace Desk.SageConnect.Service.Provider
         /// </summary>
         private static Dictionary<short, bool> _tableCreated = new Dictionary<short, bool>();
 
+        private static readonly object _tableLock = new object();
+
         private const string TABLE = "DDGSC_REST_Logging";
 
         public void StartLogging(IHttpContext context, IFramework framework)
@@ -39,7 +41,7 @@ namespace Desk.SageConnect.Service.Provider
             parameters.Add("@HttpMethod", context.Request.HttpMethod.ToString());
             parameters.Add("@ContentEncoding", context.Request.ContentEncoding?.ToString());
             parameters.Add("@ContentLength64", context.Request.ContentLength64);
-            parameters.Add("@RawUrl", context.Request.RawUrl);
+            parameters.Add("@RawUrl", context.Request.RawUrl?.Length > 250 ? context.Request.RawUrl.Substring(0, 250) : context.Request.RawUrl);
             parameters.Add("@UserAgent", context.Request.UserAgent);
             parameters.Add("@UserHostAddress", context.Request.UserHostAddress);
             parameters.Add("@UserHostname", context.Request.UserHostname);
@@ -202,6 +204,8 @@ namespace Desk.SageConnect.Service.Provider
 
         private void EnsureTableCreated(IFramework framework)
         {
+            lock (_tableLock)
+            {
             if (_tableCreated == null)
                 _tableCreated = new Dictionary<short, bool>();
 
@@ -252,6 +256,7 @@ namespace Desk.SageConnect.Service.Provider
 
                 // Set even when the table already existed, so later calls skip the check.
                 _tableCreated[framework.MandantId] = true;
+            }
             }
         }
 
