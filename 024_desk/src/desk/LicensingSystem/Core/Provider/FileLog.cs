@@ -79,9 +79,10 @@ public class FileLog : ILogger
                 string filename = FullPath();
 
                 // The directory is recreated if it was removed while running.
-                if (!Directory.Exists(Path.GetDirectoryName(filename)))
+                string directory = Path.GetDirectoryName(filename);
+                if (!string.IsNullOrEmpty(directory) && !Directory.Exists(directory))
                 {
-                    Directory.CreateDirectory(Path.GetDirectoryName(filename));
+                    Directory.CreateDirectory(directory);
                 }
                 
                 File.AppendAllText(filename, output); 
