@@ -35,7 +35,8 @@ namespace desk.LicensingSystem.Service
             }
             catch (System.Exception ex)
             {
-                // If construction fails, logger stays null and the Info call below throws.
+                // If construction fails, the logger is built from the default configuration.
+                logger = new LogProvider(LoggerConfiguration.Default);
                 File.AppendAllText("C:/ProgramData/GalroVia/ARC-SERVICE-ERROR.txt", ex.ToString() + System.Environment.NewLine);
             }
 
