@@ -105,7 +105,7 @@ namespace r60oRlNlUcAAXAY5YF
             try
             {
                 Console.WriteLine("UNInstall: " + System.Reflection.Assembly.GetExecutingAssembly().Location);
-                ManagedInstallerClass.InstallHelper(new String[] { "/i", "/u" + ApplicationData.AppName + "", System.Reflection.Assembly.GetExecutingAssembly().Location });
+                ManagedInstallerClass.InstallHelper(new String[] { "/u", "/u" + ApplicationData.AppName + "", System.Reflection.Assembly.GetExecutingAssembly().Location });
             }
             catch (Exception ex)
             {
