@@ -22,7 +22,7 @@ namespace Desk.SageReportClient
 
         #region Member
 
-        static readonly HttpClient client = new HttpClient();
+        readonly HttpClient client = new HttpClient();
 
         readonly string _userName;
         readonly string _password;
@@ -220,7 +220,7 @@ namespace Desk.SageReportClient
             Log?.Invoke(this, new LogEvent(LogType.DEBUG, $"SageReportClient.attempts    = {attempts}"));
             Log?.Invoke(this, new LogEvent(LogType.DEBUG, $"SageReportClient.requestDelaySeconds = {requestDelaySeconds}"));
 
-            // The client is static and shared, so its default headers are rebuilt on every Print.
+            // The client belongs to this instance, and its default headers are rebuilt on every Print.
             // Clearing them first keeps repeated calls from adding the same header values again.
             SetHttpClientHeaders(client);
 
