@@ -7,7 +7,6 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraLayout;
 using Localization;
 using desk.LicensingSystem.Manager.Models;
-using Iya12w5cfFWiIDM8tZ0;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using desk.LicensingSystem.Core.Contracts;
-using zjbRcy2qKKqymFihgZH;
 
 namespace desk.LicensingSystem.Core.Provider
 {

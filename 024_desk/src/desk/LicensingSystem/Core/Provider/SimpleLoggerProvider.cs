@@ -3,7 +3,7 @@ using desk.LicensingSystem.Core.Contracts;
 using Desk.Essentials.Contracts;
 using Desk.Essentials.Logging;
 
-namespace zjbRcy2qKKqymFihgZH
+namespace desk.LicensingSystem.Core.Provider
 {
     internal class SimpleLoggerProvider : desk.LicensingSystem.Core.Contracts.ILogger
     {

@@ -1,4 +1,4 @@
-namespace Iya12w5cfFWiIDM8tZ0
+namespace App.Selection
 {
     /// <summary>
     /// A grid row handle together with the object bound to that row.
