@@ -3,7 +3,7 @@ using desk.LicensingSystem.Core;
 using desk.LicensingSystem.Core.Models;
 using desk.LicensingSystem.Core.Provider;
 using acPyKHywUxdkefB8xg5;
-using r60oRlNlUcAAXAY5YF;
+using LicensingHost;
 
 namespace LicenseUpdates
 {

@@ -15,7 +15,7 @@ using System.Security.Principal;
 using Logging;
 using UkdSBfeo9yxiemlCcQu;
 
-namespace r60oRlNlUcAAXAY5YF
+namespace LicensingHost
 {
     class Program
     {
@@ -55,7 +55,7 @@ namespace r60oRlNlUcAAXAY5YF
                 }
                 else if (clArg == "--uninstall")
                 {
-                    UninternallService();
+                    UninstallService();
                     return;
                 }
                 else if (clArg.StartsWith("-c") || clArg.StartsWith("--console"))
@@ -100,7 +100,7 @@ namespace r60oRlNlUcAAXAY5YF
             Thread.Sleep(3000);
         }
 
-        static void UninternallService()
+        static void UninstallService()
         {
             try
             {
