@@ -98,8 +98,8 @@ namespace Desk.SageReportClient
         private string BuildAHeaderKey(string userName, string password)
         {
             var combCredentials = userName + ";" + password;
-            var bytfessf = System.Text.Encoding.Default.GetBytes(combCredentials);
-            var base64Coded = Convert.ToBase64String(bytfessf);
+            var bytes = System.Text.Encoding.Default.GetBytes(combCredentials);
+            var base64Coded = Convert.ToBase64String(bytes);
             return "Basic " + base64Coded;
         }
 

@@ -278,10 +278,10 @@ namespace Desk.SageConnect.Core.Provider
                         {
                             int id = row.Field<int>("ID");
                             string settings = row.Field<string>("Settings");
-                            Guid PIDS = Guid.Empty;
+                            Guid pluginId = Guid.Empty;
 
-                            string shittytopka = string.Empty;
-                            string setthings = settings;
+                            string route = string.Empty;
+                            string storedSettings = settings;
                             if (!string.IsNullOrWhiteSpace(settings))
                             {
                                 // Invalid JSON, or JSON that deserializes to null, ends up here
@@ -289,16 +289,16 @@ namespace Desk.SageConnect.Core.Provider
                                 // Guid.Empty, Route left empty and Settings left unchanged.
                                 try
                                 {
-                                    var s = settings.DeserializeJson<pluginner>();
+                                    var s = settings.DeserializeJson<LegacyRouteSettings>();
                                     if (s == null) throw new ArgumentException("obj");
 
                                     if (s.Type == 1)
                                     {
-                                        PIDS = Guid.Parse("{7E0BC258-42BB-F700-A701-7230BE5587A1}");
+                                        pluginId = Guid.Parse("{7E0BC258-42BB-F700-A701-7230BE5587A1}");
                                     }
                                     else if (s.Type == 2)
                                     {
-                                        PIDS = Guid.Parse("{7E0BC258-42BB-F700-A700-7230BE5587A1}");
+                                        pluginId = Guid.Parse("{7E0BC258-42BB-F700-A700-7230BE5587A1}");
                                     }
                                     else if (s.Type == 3)
                                     {
@@ -306,15 +306,15 @@ namespace Desk.SageConnect.Core.Provider
                                         {
                                             if (s.PluginId.Value != Guid.Empty)
                                             {
-                                                PIDS = s.PluginId.Value;
-                                                setthings = s.Settings;
+                                                pluginId = s.PluginId.Value;
+                                                storedSettings = s.Settings;
                                             }
                                         }
                                     }
 
                                     // If the JSON has no Route, the column is written as null
                                     // rather than the empty string.
-                                    shittytopka = s.Route;
+                                    route = s.Route;
                                 }
                                 catch (Exception)
                                 {
@@ -324,9 +324,9 @@ namespace Desk.SageConnect.Core.Provider
                             c.ExecuteSQL("UPDATE [DDGSC_RESTServiceSettings] SET [PluginId] = @PID, [Route] = @Route, [Settings] = @Settings WHERE [ID] = @ID", new Dictionary<string, object>()
                             {
                                 { "@ID", id },
-                                { "@PID", PIDS },
-                                { "@Route", shittytopka },
-                                { "@Settings", setthings }
+                                { "@PID", pluginId },
+                                { "@Route", route },
+                                { "@Settings", storedSettings }
                             });
                         }
                     }
@@ -342,25 +342,25 @@ namespace Desk.SageConnect.Core.Provider
                         {
                             int id = row.Field<int>("ID");
                             string settings = row.Field<string>("Settings");
-                            Guid PIDS = Guid.Empty;
+                            Guid pluginId = Guid.Empty;
 
-                            string shittytopka = string.Empty;
+                            string route = string.Empty;
 
-                            string setthings = settings;
+                            string storedSettings = settings;
                             if (!string.IsNullOrWhiteSpace(settings))
                             {
                                 try
                                 {
-                                    var s = settings.DeserializeJson<pluginner>();
+                                    var s = settings.DeserializeJson<LegacyRouteSettings>();
                                     if (s == null) throw new ArgumentException("obj");
 
                                     if (s.ImportType == 0)
                                     {
-                                        PIDS = Guid.Parse("{7E0BC258-42BB-F700-A700-7230BE5587A1}");
+                                        pluginId = Guid.Parse("{7E0BC258-42BB-F700-A700-7230BE5587A1}");
                                     }
                                     else if (s.ImportType == 1)
                                     {
-                                        PIDS = Guid.Parse("{7E0BC258-42BB-F700-A703-7230BE5587A1}");
+                                        pluginId = Guid.Parse("{7E0BC258-42BB-F700-A703-7230BE5587A1}");
                                     }
                                     else if (s.ImportType == 2)
                                     {
@@ -368,14 +368,14 @@ namespace Desk.SageConnect.Core.Provider
                                         {
                                             if (s.PluginId.Value != Guid.Empty)
                                             {
-                                                PIDS = s.PluginId.Value;
+                                                pluginId = s.PluginId.Value;
                                                 // For Type 2 the inner settings come from
                                                 // PluginSettings, not Settings.
-                                                setthings = s.PluginSettings;
+                                                storedSettings = s.PluginSettings;
                                             }
                                         }
                                     }
-                                    shittytopka = s.Route;
+                                    route = s.Route;
                                 }
                                 catch (Exception)
                                 {
@@ -385,9 +385,9 @@ namespace Desk.SageConnect.Core.Provider
                             c.ExecuteSQL("UPDATE [DDGSC_RESTServiceSettings] SET [PluginId] = @PID, [Route] = @Route, [Settings] = @Settings WHERE [ID] = @ID", new Dictionary<string, object>()
                             {
                                 { "@ID", id },
-                                { "@PID", PIDS },
-                                { "@Route", shittytopka },
-                                { "@Settings", setthings }
+                                { "@PID", pluginId },
+                                { "@Route", route },
+                                { "@Settings", storedSettings }
                             });
                         }
                     }
@@ -486,7 +486,7 @@ CREATE TABLE [dbo].[DDGSC_Import_Order_Zuschlaege](
         /// This holds the union of the legacy JSON shapes for both service types. Type applies to
         /// Type 1 rows, ImportType to Type 2 rows.
         /// </summary>
-        private class pluginner
+        private class LegacyRouteSettings
         {
             public int Type { get; set; }
             public int ImportType { get; set; }
