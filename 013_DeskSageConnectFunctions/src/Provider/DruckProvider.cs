@@ -99,7 +99,7 @@ namespace Desk.SageConnect.Functions.Provider
 
                 string tempDirectory = CreateTempDirectory();
                 // Only 4000 is kept; every other entry type is printed as 4100.
-                var erfassungstyp = (int)documentData.EntryType == 4000 ? 4000 : 4100;
+                var erfassungstyp = (int)(documentData.EntryType == EntryType.Verkauf ? EntryType.Verkauf : EntryType.Einkauf);
                 var reports = ReportDataByBelID((int)documentData.DocumentId, documentData.EntryType);
                 foreach (var report in reports)
                 {
@@ -176,9 +176,9 @@ namespace Desk.SageConnect.Functions.Provider
         /// </summary>
         private List<string> ReportDataByBelID(int belId, EntryType erfassungsTyp)
         {
-            switch ((int)erfassungsTyp)
+            switch (erfassungsTyp)
             {
-                case 4000:
+                case EntryType.Verkauf:
                     return ReportDataByBelIDVK(belId);
                 default:
                     return ReportDataByBelIDEK(belId);
