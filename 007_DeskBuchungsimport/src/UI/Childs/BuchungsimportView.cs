@@ -41,8 +41,8 @@ namespace Desk.Buchungsimport.UI.Childs
             Text = "Buchungsimport - " + this.PlugInName;
         }
         /// <summary>
-        /// Use this constructor with a non-empty Config: btnImport_Click picks the delegate by
-        /// Config, not by constructor.
+        /// btnImport_Click calls the config delegate whenever this constructor set it, also with an
+        /// empty Config.
         /// </summary>
         public BuchungsimportView(Func<string, DateTime, string, Desk.Buchungsimport.IPlugIn.ParseImportFileResult> ParseMethodConfig, string PlugInName = null, string Config = null)
         {
@@ -117,9 +117,8 @@ namespace Desk.Buchungsimport.UI.Childs
 
                 UITools.ShowWaitForm("Bitte warten", "Datei wird verarbeitet...");
                 IPlugIn.ParseImportFileResult result;
-                // An empty or null Config selects the two-argument delegate; any other value
-                // selects the config delegate.
-                if (string.IsNullOrEmpty(Config))
+                // The delegate that the constructor set is called.
+                if (_ParseMethodConfig == null)
                 {
                     result = _ParseMethod(btnOpenFile.Text, dateBuchungsdatum.DateTime);
                 }
