@@ -62,5 +62,42 @@ namespace Buchungsimport.Tests
                 Assert.Equal("/tmp/import.csv", Field(view, "btnOpenFile").Text);
             }
         }
+
+        [Fact]
+        public void Import_ConfigViewWithoutConfig_CallsItsParseMethod()
+        {
+            string parsedConfig = "nicht aufgerufen";
+            Func<string, DateTime, string, ParseImportFileResult> parse = (file, date, config) => { parsedConfig = config; return new ParseImportFileResult { StapelID = 7 }; };
+
+            using (var view = new BuchungsimportView(parse, "Testdienstleister"))
+            {
+                Field(view, "btnOpenFile").Text = "/tmp/import.csv";
+                ClickImport(view);
+
+                Assert.Null(parsedConfig);
+                Assert.Equal("7", Field(view, "lblStapelIDValue").Text);
+            }
+        }
+
+        public class Buchungsimport_TestSettings
+        {
+            public decimal Gebuehr { get; set; }
+        }
+
+        [Fact]
+        public void Settings_EditedThenCancelled_LeavesThePlugInsSettings()
+        {
+            var plugIn = new Buchungsimport_TestPlugIn { Settings = new Buchungsimport_TestSettings { Gebuehr = 1.5m } };
+
+            using (var view = new ZahlungsartSettingsView(plugIn))
+            {
+                typeof(ZahlungsartSettingsView).GetMethod("ZahlungsartSettingsView_Load", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { null, EventArgs.Empty });
+                var grid = (DevExpress.XtraVerticalGrid.PropertyGridControl)typeof(ZahlungsartSettingsView).GetField("propertyGridControl", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
+                ((Buchungsimport_TestSettings)grid.SelectedObject).Gebuehr = 9m;
+                typeof(ZahlungsartSettingsView).GetMethod("btnCancel_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { null, EventArgs.Empty });
+            }
+
+            Assert.Equal(1.5m, ((Buchungsimport_TestSettings)plugIn.Settings).Gebuehr);
+        }
     }
 }

@@ -18,7 +18,7 @@ namespace Buchungsimport.Tests
         public string Version => "1.0";
         public Image Icon => null;
         public object Settings { get; set; }
-        public Type SettingsType => typeof(object);
+        public Type SettingsType => Settings?.GetType() ?? typeof(object);
         public string TransactionIDFieldName { get; set; }
 
         public Func<string, DateTime, ParseImportFileResult> Parse = (file, date) => new ParseImportFileResult { StapelID = -1 };

@@ -35,9 +35,9 @@ namespace Desk.Buchungsimport.UI.Childs
             this.labelTitel.Text = string.Format(this.labelTitel.Text, PlugInName);
             try
             {
-                // The grid edits PlugIn.Settings in place, and btnSave_Click serializes this same
-                // object.
-                propertyGridControl.SelectedObject = PlugIn.Settings;
+                // The grid edits a copy of PlugIn.Settings; btnSave_Click serializes it and hands it
+                // to the plug-in, so cancelled edits never reach the plug-in.
+                propertyGridControl.SelectedObject = new JavaScriptSerializer().Deserialize(new JavaScriptSerializer().Serialize(PlugIn.Settings), PlugIn.SettingsType);
             }
             catch (Exception ex)
             {
@@ -157,6 +157,7 @@ namespace Desk.Buchungsimport.UI.Childs
                                         END",
                     SqlStrings.ToSqlString(settings), SqlStrings.ToSqlString(transactionFieldName), Manager.Mandant.Id, SqlStrings.ToSqlString(PlugInName), Manager.Mandant.Id, SqlStrings.ToSqlString(PlugInName), SqlStrings.ToSqlString(settings), SqlStrings.ToSqlString(transactionFieldName));
                 Manager.Mandant.MainDevice.ConnectionAdoNet.ExecuteNonQuery(sqlStatement);
+                PlugIn.Settings = propertyGridControl.SelectedObject;
 
                 XtraMessageBox.Show("Einstellungen wurden gespeichert!", "Gespeichert", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
