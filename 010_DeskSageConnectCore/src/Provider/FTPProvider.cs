@@ -394,8 +394,8 @@ namespace Desk.SageConnect.Core.Provider
                             // The archive name appends the tick count to the full name and then
                             // repeats the extension. For example, "a.csv" becomes
                             // "a.csv_<ticks>.csv", so repeated downloads of the same name do not
-                            // collide.
-                            client.UploadFile(file, Path.Combine(_settings.FTPArchiveDirectory, Path.GetFileName(file) + "_" + DateTime.Now.Ticks.ToString() + Path.GetExtension(file)), FtpRemoteExists.Overwrite, false, FtpVerify.None, null);
+                            // collide. The remote path is joined with "/", not the local separator.
+                            client.UploadFile(file, _settings.FTPArchiveDirectory + "/" + Path.GetFileName(file) + "_" + DateTime.Now.Ticks.ToString() + Path.GetExtension(file), FtpRemoteExists.Overwrite, false, FtpVerify.None, null);
                         }
                     }
 
