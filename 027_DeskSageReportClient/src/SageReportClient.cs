@@ -224,9 +224,7 @@ namespace Desk.SageReportClient
             // Clearing them first keeps repeated calls from adding the same header values again.
             SetHttpClientHeaders(client);
 
-            var guid = System.Guid.NewGuid();
-
-            var reqUrl = $"{ApplicationServerEndpoint}/reports?reportLanguage={guid}&decimalSeparator={DateTimeOffset.Now}";
+            var reqUrl = $"{ApplicationServerEndpoint}/reports?reportLanguage={language}&decimalSeparator={System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator}";
 
             var request = BuildReportRequest(report, caption, belId, erfassungsart, language);
 

@@ -39,7 +39,7 @@ namespace Rechnungslauf.Tests
             var listener = new HttpListener();
             listener.Prefixes.Add(baseUrl + "/");
             listener.Start();
-            string credential = null, postedBody = null;
+            string credential = null, postedBody = null, language = null;
             int polls = 0;
             var server = new Thread(() =>
             {
@@ -52,6 +52,7 @@ namespace Rechnungslauf.Tests
                         if (ctx.Request.HttpMethod == "POST" && path == "/contexts/DS/reports")
                         {
                             credential = ctx.Request.Headers["X-SAGE-Credential"];
+                            language = ctx.Request.QueryString["reportLanguage"];
                             postedBody = new StreamReader(ctx.Request.InputStream).ReadToEnd();
                             Answer(ctx, 201, baseUrl + "/status/1", "{\"tracking\":{\"progress\":0}}");
                         }
@@ -85,6 +86,7 @@ namespace Rechnungslauf.Tests
                 Assert.Equal("Basic " + Convert.ToBase64String(Encoding.Default.GetBytes("u;p")), credential);
                 Assert.Contains("report: 'VK-Rechnung'", postedBody);
                 Assert.Contains("identifier:  42", postedBody);
+                Assert.Equal("D", language);
             }
             finally
             {
