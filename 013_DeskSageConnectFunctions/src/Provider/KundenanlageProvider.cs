@@ -388,7 +388,7 @@ namespace Desk.SageConnect.Functions.Provider
             }
 
             // Address and account are written in one transaction. On an exception it is not
-            // completed, so both roll back and the error is only logged.
+            // completed, so both roll back; the error is logged and passed on to the caller.
             using (var ta = new TransactionScope())
             {
                 try
@@ -411,6 +411,7 @@ namespace Desk.SageConnect.Functions.Provider
                 catch (Exception e)
                 {
                     Log.Error(e);
+                    throw;
                 }
             }
 
