@@ -118,5 +118,27 @@ namespace SageConnect.Tests
                 Assert.Equal("Default", ServiceSettings.Load(Path.Combine(services, "Default")).ServiceKey);
             }
         }
+
+        [Fact]
+        public void Start_WithoutServicesFolder_ShowsTheViewWithoutAddingServices()
+        {
+            Admin_Host.Run("AdminHost", StartWithoutServices);
+        }
+
+        private static void StartWithoutServices()
+        {
+            var errors = new List<string>();
+            Admin_Host.WithDialogs(form => { errors.Add(form.Text); form.DialogResult = DialogResult.OK; }, () =>
+            {
+                using (var view = new MainView())
+                {
+                    view.Show();
+                    var add = (DevExpress.XtraBars.Navigation.AccordionControlElement)typeof(MainView).GetField("btnAddService", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
+                    Assert.False(add.Enabled);
+                }
+            });
+            // The message that the template is missing.
+            Assert.Single(errors);
+        }
     }
 }

@@ -118,10 +118,13 @@ namespace Desk.SageConnect.Administration.Views
         }
 
         /// <summary>
-        /// The Services folder must exist, because Directory.GetDirectories throws otherwise.
+        /// Without a Services folder (before the update was run) no service entries are added.
         /// </summary>
         private void populateServices()
         {
+            if (!Directory.Exists(Path.Combine(ApplicationData.AppPath, "Services")))
+                return;
+
             string[] Services = Directory.GetDirectories(Path.Combine(ApplicationData.AppPath, "Services"));
 
             if (Services != null && Services.Any())
