@@ -152,8 +152,8 @@ namespace Desk.SageConnect.Metadata.Core.Provider
         }
 
         /// <summary>
-        /// The existing file is deleted before writing. Errors are only logged, so callers are not
-        /// told when a save fails.
+        /// The existing file is deleted only once the new content is built. Errors are only logged,
+        /// so callers are not told when a save fails.
         /// </summary>
         public void SaveMetadataFile(MetadataContainer container)
         {
@@ -174,9 +174,9 @@ namespace Desk.SageConnect.Metadata.Core.Provider
                 }
                 // The folder depends on the container Type in the same way as deletion.
                 Log.Debug($"Encrypt file '{filename}'");
+                var json = container.SerializeJson().EncryptString();
                 if (File.Exists(filename))
                     File.Delete(filename);
-                var json = container.SerializeJson().EncryptString();
                 File.WriteAllText(filename, json);
             }
             catch (Exception e)
