@@ -15,7 +15,8 @@ namespace SageConnect.Tests
         /// <summary>WinService with its logged-in frameworks and its last start day set by the test.</summary>
         private class Service_TestWinService : WinService
         {
-            public Service_TestWinService(ILogProvider log) : base(new ServiceSettings { ServiceKey = "Test" }, log) { }
+            public Service_TestWinService(ILogProvider log, params ClientConnectionServiceSettings[] connections)
+                : base(new ServiceSettings { ServiceKey = "Test", ClientConnections = connections.ToList() }, log) { }
 
             public void Connected(IFramework framework, DateTime lastReconnect)
             {
@@ -64,6 +65,23 @@ namespace SageConnect.Tests
 
             Assert.True(log.Has("Führe täglichen neustart aus"));
             Assert.True(framework.Disposed);
+        }
+
+        [Fact]
+        public void FrameworkCheck_LoginFailsAfterTheDailyRestart_NextCheckRestartsWithoutTheOldFramework()
+        {
+            var log = new Service_TestLog();
+            var service = new Service_TestWinService(log, new ClientConnectionServiceSettings { Active = true, Database = "KeineDatenbank", User = "admin" });
+
+            service.Connected(new Service_TestFramework(sql => null), DateTime.Now.Date.AddDays(-1));
+            service.AsnycFrameworkCheck(null);
+            WaitFor(log, "Nächste Prüfung", 1);
+            service.AsnycFrameworkCheck(null);
+            WaitFor(log, "Nächste Prüfung", 2);
+            service.OnStopSync();
+
+            Assert.Equal(1, log.Lines.ToArray().Count(l => l.Contains("Führe täglichen neustart aus")));
+            Assert.True(log.Has("Framework nicht mehr aktiv"));
         }
     }
 }

@@ -81,6 +81,7 @@ namespace Desk.SageConnect.Service.Services
 
             _log.Info("Schließe Framework....");
             _framework?.Dispose();
+            _framework = null;
 
             _log.Debug("Schließe Lizenz...");
             LicenseProvider.Dispose();
@@ -273,6 +274,7 @@ namespace Desk.SageConnect.Service.Services
 
                 _log.Debug("Schließe Framework....");
                 _framework.Dispose();
+                _framework = null;
 
                 _log.Debug("Schließe Lizenz....");
                 LicenseProvider.Dispose();
