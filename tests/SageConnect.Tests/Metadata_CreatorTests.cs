@@ -109,6 +109,13 @@ namespace SageConnect.Tests
         }
 
         [Fact]
+        public void ExportCreators_TableMissingFromTheData_Throw()
+        {
+            Assert.ThrowsAny<Exception>(() => XMLExportCreator.Create(null).Parse(ExportMapping(), new DataSet()));
+            Assert.ThrowsAny<Exception>(() => JSonExportCreator.Create(null).Parse(ExportMapping(), new DataSet()));
+        }
+
+        [Fact]
         public void JSonExportCreator_WritesRowsAndRestoresMapping()
         {
             var mapping = ExportMapping();

@@ -25,8 +25,7 @@ namespace Desk.SageConnect.Metadata.Core.Provider
 
         /// <summary>
         /// Builds JSON by first producing XML through the XML exporter and converting that XML node
-        /// to JSON. On any failure the exception text is returned in place of JSON, so callers
-        /// cannot tell errors from output by type.
+        /// to JSON. Any failure is passed on to the caller as the exception.
         /// </summary>
         public string Parse(MetadataContainer settings, DataSet data)
         {
@@ -63,11 +62,9 @@ namespace Desk.SageConnect.Metadata.Core.Provider
                 var output = JsonConvert.DeserializeObject(JsonConvert.SerializeXmlNode(doc)).ToString();
                 return output;
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                // The inner message is empty when there is no inner exception, which leaves a
-                // trailing newline.
-                return e.Message + Environment.NewLine + e.InnerException?.Message;
+                throw;
             }
         }
 

@@ -34,8 +34,7 @@ namespace Desk.SageConnect.Metadata.Core.Provider
         }
 
         /// <summary>
-        /// Returns the XML text, or on any failure the exception message plus the inner message
-        /// instead of throwing, so callers cannot tell an error from output by type.
+        /// Returns the XML text; any failure is passed on to the caller as the exception.
         /// </summary>
         public string Parse(MetadataContainer settings, DataSet data)
         {
@@ -46,8 +45,7 @@ namespace Desk.SageConnect.Metadata.Core.Provider
             try
             {
                 // A null Key is stored as the empty string, so it becomes the default namespace. A
-                // second entry with the same key makes Add throw, and Parse then returns the error
-                // text.
+                // second entry with the same key makes Add throw.
                 if (settings.XMLSettingsContainer.Namespaces.Any())
                 {
                     foreach (var nspace in settings.XMLSettingsContainer.Namespaces)
@@ -97,9 +95,9 @@ namespace Desk.SageConnect.Metadata.Core.Provider
                 }
 
             }
-            catch (System.Exception ex)
+            catch (System.Exception)
             {
-                return ex.Message + System.Environment.NewLine + ex.InnerException?.Message;
+                throw;
             }
         }
         /// <summary>
